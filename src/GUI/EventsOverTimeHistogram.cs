@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Highlighter
+{
+    public partial class EventsOverTimeHistogram : Form
+    {
+    }
+}
