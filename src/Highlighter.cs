@@ -158,7 +158,7 @@ namespace Highlighter
                     {
                         hInfo.NumberOfWordHits++;
                         hInfo.Hg.Map.Add(q, new HilightInfo(m.Index, m.Length));
-                        _srcFile.LineHighlights[q].Hilights++;
+                        _srcFile.LineHighlights[q].Highlights++;
                         sidx++;
                         hInfo.LinesWithHits.Add(q);
                     }
@@ -191,7 +191,7 @@ namespace Highlighter
                     {
                         // at least one hit here, add the line highlights
                         hInfo.NumberOfLineHits++;
-                        _srcFile.LineHighlights[q].Hilights++;
+                        _srcFile.LineHighlights[q].Highlights++;
                         hInfo.LinesWithHits.Add(q);
                     }
                     while (index >= 0)
@@ -429,7 +429,7 @@ namespace Highlighter
                         {
                             outCons.Add(new RecordConstraint(index, tok[jq].Length));
                             index += tok[jq].Length;
-                            if (_srcFile.FileType == LogFileType.Text || _srcFile.FileType == LogFileType.CSV || _srcFile.FileType == LogFileType.TSV)
+                            if (_srcFile.FileType == LogFileType.UserDefined || _srcFile.FileType == LogFileType.CSV || _srcFile.FileType == LogFileType.TSV)
                                 index += delim.Length;
                             else
                             {
@@ -473,7 +473,7 @@ namespace Highlighter
                     // cleat all of the line stuff
                     foreach (int idx in hi.LinesWithHits)
                     {
-                        _srcFile.LineHighlights[idx].Hilights = 0;
+                        _srcFile.LineHighlights[idx].Highlights = 0;
                         removeThese.Add(hi);
                     }
                 }
@@ -585,7 +585,7 @@ namespace Highlighter
                         // cleat all of the line stuff
                         foreach (int idx in h.LinesWithHits)
                         {
-                            _srcFile.LineHighlights[idx].Hilights--;
+                            _srcFile.LineHighlights[idx].Highlights--;
                         }
                     }
                     _hilightedStrings.Remove(h);

@@ -348,7 +348,7 @@ namespace Highlighter
                 catch (Exception)
                 {
                 }
-                return Regex.Replace(Encoding.ASCII.GetString(data), "\n||", "", RegexOptions.Compiled);
+                return Regex.Replace(Encoding.ASCII.GetString(data), "\n|\r|\0", "", RegexOptions.Compiled);
             }
             else
             {

@@ -82,7 +82,7 @@ namespace Highlighter
                 {
                     filename = _defaultSaveDir + filename + _defaultExten;
                 }
-                if (!File.Exists(filename))
+                if (!System.IO.File.Exists(filename))
                 {
                     return null;
                 }
@@ -112,6 +112,7 @@ namespace Highlighter
             try
             {
                 HighlighterStateFile stateFile = new HighlighterStateFile();
+                updates.Clear();
                 //Temporary holders while we process the file
                 string str;
                 while ((str = reader.ReadLine()) != null)
@@ -199,9 +200,9 @@ namespace Highlighter
                 {
                     filename = _defaultSaveDir + filename + _defaultExten;
                 }
-                if (File.Exists(filename))
+                if (System.IO.File.Exists(filename))
                 {
-                    File.Delete(filename);
+                    System.IO.File.Delete(filename);
                 }
                 FileStream fileStream = new FileStream(filename, FileMode.OpenOrCreate, FileAccess.Write);
                 StreamWriter writer = new StreamWriter(fileStream);
@@ -269,7 +270,7 @@ namespace Highlighter
 
             try
             {
-                File.Delete(filename);
+                System.IO.File.Delete(filename);
                 return true;
             }
             catch (Exception e)

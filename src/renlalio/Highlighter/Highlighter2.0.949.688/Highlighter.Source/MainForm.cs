@@ -1327,7 +1327,7 @@ namespace Highlighter
         private void helpContentsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             string pdfLoc = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "HighlighterUserGuide.pdf");
-            if (File.Exists(pdfLoc))
+            if (System.IO.File.Exists(pdfLoc))
             {
                 Process.Start(pdfLoc);
             }
@@ -1694,7 +1694,7 @@ namespace Highlighter
             }
             if (_fileIsFromMIR && _fileNameFromMIR != null && _fileNameFromMIR.Length > 0)
             {
-                File.Delete(_fileNameFromMIR);
+                System.IO.File.Delete(_fileNameFromMIR);
             }
         }
 
