@@ -619,7 +619,7 @@ namespace Highlighter
             lines.Sort();
             foreach (int i in lines)
             {
-                add += _srcFile.GetLine(_map.GetFileLine(i)) + "\r\n";
+                add += _srcFile.GetLine(i) + "\r\n";
             }
             if (add.Length > 0)
                 Clipboard.SetText(add);

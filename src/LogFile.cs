@@ -667,7 +667,7 @@ namespace Highlighter
         /// </summary>
         public string SimpleFileName
         {
-            get { return this.FileName.Substring(this.FileName.LastIndexOf('\\') + 1, this.FileName.Length - (this.FileName.LastIndexOf('\\') + 1)); }
+            get { return this.FileName.Substring(this.FileName.LastIndexOf(Path.DirectorySeparatorChar) + 1, this.FileName.Length - (this.FileName.LastIndexOf(Path.DirectorySeparatorChar) + 1)); }
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace Highlighter
 
         /// <summary>
         /// Writes the items of an MIR document into a new temporary file: a header line of the
-        /// field names, then one line per item. Throws when the document cannot be read as XML.
+        /// field names, then one line per item, with no line ending after the last. Throws when the document cannot be read as XML.
         /// </summary>
         internal static string WriteTempCSVFile(string documentName)
         {
@@ -48,27 +48,26 @@ namespace Highlighter
                     }
                 }
             }
-            string tempFile = Path.GetTempFileName();
-            using (StreamWriter writer = new StreamWriter(tempFile))
+            List<string> lines = new List<string>();
+            lines.Add(String.Join(",", columns.ToArray()));
+            foreach (XmlNode item in doc.DocumentElement.ChildNodes)
             {
-                writer.WriteLine(String.Join(",", columns.ToArray()));
-                foreach (XmlNode item in doc.DocumentElement.ChildNodes)
+                if (!(item is XmlElement))
                 {
-                    if (!(item is XmlElement))
-                    {
-                        continue;
-                    }
-                    string[] values = new string[columns.Count];
-                    foreach (XmlNode field in item.ChildNodes)
-                    {
-                        if (field is XmlElement)
-                        {
-                            values[columns.IndexOf(field.Name)] = csvValue(field.InnerText);
-                        }
-                    }
-                    writer.WriteLine(String.Join(",", values));
+                    continue;
                 }
+                string[] values = new string[columns.Count];
+                foreach (XmlNode field in item.ChildNodes)
+                {
+                    if (field is XmlElement)
+                    {
+                        values[columns.IndexOf(field.Name)] = csvValue(field.InnerText);
+                    }
+                }
+                lines.Add(String.Join(",", values));
             }
+            string tempFile = Path.GetTempFileName();
+            System.IO.File.WriteAllText(tempFile, String.Join(Environment.NewLine, lines.ToArray()));
             return tempFile;
         }
 

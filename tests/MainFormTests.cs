@@ -1,25 +1,371 @@
+using System;
 using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Sollenex;
 using ZentaDor;
 using Xunit;
 using static Highlighter.Tests.FormHelper;
 
 namespace Highlighter.Tests
 {
+    /// <summary>
+    /// The jobs of the main window, run through its own handlers.
+    /// </summary>
     public class MainFormTests
     {
-        [Fact]
-        public void StartsAndOpensAFileGivenItsPath()
+        private const string Csv = "alpha,one\r\nbeta,two\r\ngamma,three\r\ndelta,four\r\nbeta,five";
+
+        private static MainForm OpenLog(string text)
         {
-            string path = WriteLog("alpha,1\r\nbeta,2\r\ngamma,3");
+            MainForm form = new MainForm();
+            Call(form, "loadFile", WriteLog(text));
+            return form;
+        }
+
+        private static HighlightDisplay DisplayOf(MainForm form)
+        {
+            return Get<HighlightDisplay>(form, "display");
+        }
+
+        private static NextBox BoxOf(MainForm form)
+        {
+            return Get<NextBox>(form, "nextBox1");
+        }
+
+        private static void Select(MainForm form, int line, int start, int end)
+        {
+            NextBox.SelectRegion selection = new NextBox.SelectRegion();
+            selection.StartingLine = selection.EndingLine = line;
+            selection.StartingOffset = start;
+            selection.EndingOffset = end;
+            BoxOf(form).Selection = selection;
+        }
+
+        private static string Shown(MainForm form)
+        {
+            HighlightDisplay display = DisplayOf(form);
+            StringBuilder sb = new StringBuilder();
+            for (int i = 0; i < display.DisplayedLines; i++)
+                sb.Append(display.DisplayBufferLine(i)).Append('|');
+            return sb.ToString();
+        }
+
+        [Fact]
+        public void StartsWithTitleAndOpensAFileGivenItsPath()
+        {
+            using (MainForm form = OpenLog(Csv))
+            {
+                Assert.StartsWith("Highlighter 2.0.949.688 - hl-", form.Text);
+                Assert.Equal(5, BoxOf(form).LineCount);
+                Assert.Equal("alpha,one|beta,two|gamma,three|delta,four|beta,five|", Shown(form));
+            }
+        }
+
+        [Fact]
+        public void ReadsALogFromAStreamAsStandardInput()
+        {
             using (MainForm form = new MainForm())
             {
-                Assert.EndsWith(" 2.0.949.688", form.Text);
+                Call(form, "loadFile", new StreamReader(new MemoryStream(Encoding.ASCII.GetBytes("x 1\ny 2\n"))));
+                Assert.Equal("x 1|y 2|", Shown(form));
+                Assert.Equal("STDIN", DisplayOf(form).SourceFile.FileName);
+            }
+        }
+
+        [Fact]
+        public void ImportsTheClipboardText()
+        {
+            using (MainForm form = new MainForm())
+            {
+                Clipboard.SetText("copied 1\r\ncopied 2");
+                Click(form, "importFromClipboardToolStripMenuItem_Click");
+                Assert.Equal("copied 1|copied 2|", Shown(form));
+            }
+        }
+
+        [Fact]
+        public void OpensAnMIRDocumentAsCsvAndDeletesItsFileOnExit()
+        {
+            string xml = WriteLog("<Items><Item><Name>a</Name><Size>1</Size></Item><Item><Name>b</Name></Item><Item><Size>3</Size></Item></Items>");
+            string csv = MIRDocumentForm.WriteTempCSVFile(xml);
+            using (MainForm form = new MainForm())
+            {
+                Call(form, "loadFile", csv);
+                Set(form, "_fileIsFromMIR", true);
+                Set(form, "_fileNameFromMIR", csv);
+                Assert.Equal("Name,Size|a,1|b,|,3|", Shown(form));
+                Call(form, "OpeningOrExiting");
+                Assert.False(System.IO.File.Exists(csv));
+            }
+        }
+
+        [Fact]
+        public void NumbersTheShownRecordsByFileLineAndSelectsAll()
+        {
+            using (MainForm form = OpenLog(Csv))
+            {
+                Call(form, "removeFromView", "beta", Color.Gray);
+                Assert.Equal(3, (int)Call(form, "nextBox1_RecordNumberNeeded", 1));
+                NextBox box = BoxOf(form);
+                box.SelectAll();
+                Assert.Equal(string.Join(Environment.NewLine, "alpha,one", "gamma,three", "delta,four"), box.SelectedText);
+            }
+        }
+
+        [Fact]
+        public void ZoomsTheOverviewByDragAndUnzoomsByRightClick()
+        {
+            using (MainForm form = OpenLog(Csv))
+            {
+                LineHilightOverview overview = Get<LineHilightOverview>(form, "lineHilightOverview1");
+                Call(form, "lineHilightOverview1_MouseDown", overview, new MouseEventArgs(MouseButtons.Left, 1, 5, 0, 0));
+                Call(form, "lineHilightOverview1_MouseUp", overview, new MouseEventArgs(MouseButtons.Left, 1, 5, overview.Height - 1, 0));
+                Assert.Equal(0, overview.Viewport.Start);
+                Assert.Equal(4, overview.Viewport.Count);
+                Call(form, "lineHilightOverview1_MouseUp", overview, new MouseEventArgs(MouseButtons.Right, 1, 5, 0, 0));
+                Assert.Equal(5, overview.Viewport.Count);
+                Get<TextBox>(form, "tbZStart").Text = "1";
+                Get<TextBox>(form, "tbZEnd").Text = "3";
+                Click(form, "btnGoZoom_Click");
+                Assert.Equal(1, overview.Viewport.Start);
+                Assert.Equal("2", Get<TextBox>(form, "tbZLength").Text);
+            }
+        }
+
+        [Fact]
+        public void HighlightsAKeywordAndReplacesItUnlessCumulative()
+        {
+            using (MainForm form = OpenLog(Csv))
+            {
+                HighlightDisplay display = DisplayOf(form);
+                Call(form, "performHighlightWithColor", "beta", Color.Red);
+                Call(form, "performHighlightWithColor", "ALPHA", Color.Blue);
+                Assert.Single(display.HighlightedStrings);
+                Assert.Equal(new[] { 0 }, display.HighlightedStrings[0].LinesWithHits);
+                LineFormatting lf = (LineFormatting)Call(form, "nextBox1_LineFormattingNeeded", 0);
+                Assert.Equal(Color.Blue, lf.Highlights[0].Color);
+
+                Get<CheckBox>(form, "chkCumulative").Checked = true;
+                Call(form, "performHighlightWithColor", "beta", Color.Red);
+                Assert.Equal(2, display.HighlightedStrings.Count);
+            }
+        }
+
+        [Fact]
+        public void JumpsToTheNextAndPreviousHighlightedLine()
+        {
+            StringBuilder log = new StringBuilder();
+            for (int i = 0; i < 300; i++)
+                log.Append(i == 150 || i == 250 ? "hit here\n" : "nothing " + i + "\n");
+            using (MainForm form = OpenLog(log.ToString()))
+            {
+                NextBox box = BoxOf(form);
+                Call(form, "performHighlightWithColor", "hit", Color.Red);
+                Call(form, "gotoNextHit");
+                Assert.Equal(150, box.CenterDisplayIdx);
+                Call(form, "gotoNextHit");
+                Assert.Equal(250, box.CenterDisplayIdx);
+                Call(form, "gotoPreviousHit");
+                Assert.Equal(150 - box.LinesOnScreen / 2, box.CurrentStartingLine);
+            }
+        }
+
+        [Fact]
+        public void ClearsAllHighlights()
+        {
+            using (MainForm form = OpenLog(Csv))
+            {
+                Call(form, "performHighlightWithColor", "beta", Color.Red);
+                Click(form, "clearAllToolStripMenuItem_Click");
+                Assert.Empty(DisplayOf(form).HighlightedStrings);
+                Assert.Null(Call(form, "nextBox1_LineFormattingNeeded", 1));
+            }
+        }
+
+        [Fact]
+        public void RemovesLinesAndReclaimsThemAgain()
+        {
+            using (MainForm form = OpenLog(Csv))
+            {
+                Select(form, 1, 0, 4);
+                Click(form, "removeToolStripMenuItem_Click");
+                Call(form, "removeFromView", "GAMMA", Color.Gray, HighlightInformation.HighlightTypeEnum.Remove, HighlightInformation.SearchTypeEnum.CaseInsensitive);
+                Assert.Equal("alpha,one|delta,four|", Shown(form));
+                Assert.Equal(2, BoxOf(form).LineCount);
+                AnsweringOK<RemoveManagerForm>(() => Click(form, "removeToolStripMenuItem1_Click"),
+                    f => Find<CheckedListBox>(f, "checkedListBox1").SetItemChecked(0, true));
+                Assert.Equal("alpha,one|beta,two|delta,four|beta,five|", Shown(form));
+            }
+        }
+
+        [Fact]
+        public void ManagesHighlightsRemovingTheOnesChosen()
+        {
+            using (MainForm form = OpenLog(Csv))
+            {
+                Get<CheckBox>(form, "chkCumulative").Checked = true;
+                Call(form, "performHighlightWithColor", "beta", Color.Red);
+                Call(form, "performHighlightWithColor", "delta", Color.Red);
+                AnsweringOK<HLManagerForm>(() => Click(form, "manageToolStripMenuItem_Click"),
+                    f => Find<CheckedListBox>(f, "checkedListBox1").SetItemChecked(1, true));
+                Assert.Equal("beta", DisplayOf(form).HighlightedStrings.Single().Term);
+            }
+        }
+
+        [Fact]
+        public void MakesAHighlightWithTheColourChosen()
+        {
+            using (MainForm form = OpenLog(Csv))
+            {
+                Get<ColorDialog>(form, "colorDialog1").Color = Color.Blue;
+                Select(form, 2, 0, 5);
+                Answering(() => Click(form, "addToolStripMenuItem_Click"), f =>
+                {
+                    Button ok = Descendants(f).OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+                    if (ok == null)
+                        return false;
+                    ok.PerformClick();
+                    return true;
+                });
+                Assert.Equal(Color.Blue, Get<PictureBox>(form, "pictureBox1").BackColor);
+                Assert.Equal("gamma", DisplayOf(form).HighlightedStrings.Single().Term);
+            }
+        }
+
+        [Fact]
+        public void ShowsOnlyTheLinesWithTheSelectionAndUndoes()
+        {
+            using (MainForm form = OpenLog(Csv))
+            {
+                Call(form, "showOnly", "ta", Color.Green);
+                Assert.Equal("beta,two|delta,four|beta,five|", Shown(form));
+                Click(form, "undoShowOnlyToolStripMenuItem_Click");
+                Assert.Equal(5, BoxOf(form).LineCount);
+            }
+        }
+
+        [Fact]
+        public void SetsTheDelimiterAndUniquelyHighlightsAField()
+        {
+            using (MainForm form = OpenLog(Csv))
+            {
+                Call(form, "setDelimiter", ",", LogFileType.CSV);
+                Assert.Equal("Delimiter: ',' (0x2C)", Get<ToolStripStatusLabel>(form, "toolStripStatusLabel1").Text);
+                Click(form, "highlightUniqueValuesToolStripMenuItem_Click");
+                HighlightDisplay display = DisplayOf(form);
+                Assert.Equal(4, display.HighlightedStrings.Count);
+                HighlightInformation beta = display.HinfoListGet("beta", HighlightInformation.SearchTypeEnum.CaseSensitive, HighlightInformation.HighlightTypeEnum.Field);
+                Assert.Equal(new long[] { 1, 4 }, beta.Hg.Map.Keys);
+                Call(form, "setDelimiter", "\t", LogFileType.TSV);
+                Assert.Empty(display.HighlightedStrings);
+            }
+        }
+
+        [Fact]
+        public void ParsesDateAndTimeIntoAHistogramWhoseBinsJumpToTheirLines()
+        {
+            StringBuilder log = new StringBuilder();
+            for (int i = 0; i < 200; i++)
+                log.Append("event " + i + ",2026-12-01," + (10 + i / 60) + ":" + (i % 60).ToString("00") + ":00\r\n");
+            using (MainForm form = OpenLog(log.ToString()))
+            {
+                Call(form, "setDelimiter", ",", LogFileType.CSV);
+                LogFile src = DisplayOf(form).SourceFile;
+                src.DateField = 1;
+                src.TimeField = 2;
+                Click(form, "parseDateTimeToolStripMenuItem_Click");
+                EventsOverTimeHistogram histogram = Get<EventsOverTimeHistogram>(form, "histogramForm");
+                Assert.Equal(new DateTime(2026, 12, 1, 10, 0, 0), src.OldestEvent);
+                Assert.Equal(new DateTime(2026, 12, 1, 13, 19, 0), src.NewestEvent);
+                histogram.HistogramClick(new DateTime(2026, 12, 1, 12, 0, 0));
+                Assert.Equal(120, BoxOf(form).CurrentStartingLine);
+                histogram.Close();
+            }
+        }
+
+        [Fact]
+        public void CopiesHighlightedAndDisplayedLines()
+        {
+            using (MainForm form = OpenLog(Csv))
+            {
+                Call(form, "removeFromView", "alpha", Color.Gray);
+                Call(form, "performHighlightWithColor", "ta", Color.Red);
+                Click(form, "hilightedLinesToolStripMenuItem_Click");
+                Assert.Equal("beta,two\r\ndelta,four\r\nbeta,five\r\n", Clipboard.GetText());
+                Click(form, "allDisplayedLinesToolStripMenuItem_Click");
+                Assert.Equal("beta,two\r\ngamma,three\r\ndelta,four\r\nbeta,five\r\n", Clipboard.GetText());
+            }
+        }
+
+        [Fact]
+        public void SavesTheNonRemovedLines()
+        {
+            string saved = WriteLog("");
+            using (MainForm form = OpenLog(Csv))
+            {
+                Call(form, "removeFromView", "beta", Color.Gray);
+                AnsweringMessageBoxes(() => DisplayOf(form).SaveToFile(saved));
+                Assert.Equal("alpha,one\r\ngamma,three\r\ndelta,four\r\n", System.IO.File.ReadAllText(saved).Replace(Environment.NewLine, "\r\n"));
+            }
+        }
+
+        [Fact]
+        public void AutoSavedStateIsAppliedWhenTheFileIsOpenedAgainUntilCleared()
+        {
+            string path = WriteLog(Csv);
+            using (MainForm form = new MainForm())
+            {
                 Call(form, "loadFile", path);
-                Assert.Equal(3, Get<NextBox>(form, "nextBox1").LineCount);
-                HighlightDisplay display = Get<HighlightDisplay>(form, "display");
-                Assert.Equal("beta,2", display.DisplayBufferLine(1));
-                Call(form, "performHighlightWithColor", "a", Color.Red);
-                Assert.Equal(3, display.HighlightedStrings[0].LinesWithHits.Count);
+                Click(form, "setSessionDefaultToolStripMenuItem_Click");
+                Get<TextBox>(form, "textBox1").Text = "gamma";
+                Click(form, "btnToolbarHilight_Click");
+                Select(form, 1, 0, 4);
+                Click(form, "removeToolStripMenuItem_Click");
+            }
+            using (MainForm form = new MainForm())
+            {
+                Call(form, "loadFile", path);
+                Assert.Equal("alpha,one|gamma,three|delta,four|", Shown(form));
+                Assert.NotNull(DisplayOf(form).HinfoListGet("gamma", HighlightInformation.SearchTypeEnum.CaseInsensitive, HighlightInformation.HighlightTypeEnum.Highlight));
+                Click(form, "clearStateToolStripMenuItem_Click");
+            }
+            using (MainForm form = new MainForm())
+            {
+                Call(form, "loadFile", path);
+                Assert.Equal(5, BoxOf(form).LineCount);
+            }
+        }
+
+        [Fact]
+        public void CustomStateIsSavedAndLoaded()
+        {
+            string state = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".mhl");
+            using (MainForm form = OpenLog(Csv))
+            {
+                Call(form, "setDelimiter", ",", LogFileType.CSV);
+                Call(form, "performHighlightWithColor", "a,b", Color.Red);
+                Call(form, "SaveStateFile", state, true);
+            }
+            using (MainForm form = OpenLog(Csv))
+            {
+                Call(form, "ReadStateFile", state, true, true);
+                Assert.Equal(",", DisplayOf(form).SourceFile.Delimiter);
+                Assert.Equal("a,b", DisplayOf(form).HighlightedStrings[0].Term);
+            }
+        }
+
+        [Fact]
+        public void ChangesTheTextFont()
+        {
+            using (MainForm form = OpenLog(Csv))
+            {
+                NextBox box = BoxOf(form);
+                int lines = box.LinesOnScreen;
+                box.TextFont = new Font("Courier New", 30F);
+                Assert.True(box.LinesOnScreen < lines);
             }
         }
     }

@@ -293,7 +293,7 @@ namespace Highlighter
             StringBuilder sb = new StringBuilder();
             String appLocal = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData).ToString();
             sb.Append(appLocal);
-            sb.Append(@"\Mandiant\Highlighter\");
+            sb.Append(@"\Mandiant\Highlighter\".Replace('\\', Path.DirectorySeparatorChar));
 
             return sb.ToString();
         }

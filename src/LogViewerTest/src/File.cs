@@ -83,7 +83,7 @@ namespace Highlighter
         public int LineCount             { get { return this._lineCount; } }
         public int CharCount             { get { return this._charCount; } }
         public string FileName           { get { return this._fileName;  } }
-        public string ShortFileName      { get { int s = this._fileName.LastIndexOf('\\') + 1;
+        public string ShortFileName      { get { int s = this._fileName.LastIndexOf(Path.DirectorySeparatorChar) + 1;
             return this._fileName.Substring(s, this._fileName.Length - s); } }
         public Line LongestLine          { get { return this._longestLine; } set { this._longestLine = value; } }
         public string MD5                { get { return this._md5Hash; } }

@@ -427,7 +427,7 @@ namespace Highlighter
                 //Destroy all field highlights
                 List<string> string2Remove = new List<string>();
                 bool updated = false;
-                foreach (HighlightInformation hinfo in display.HighlightedStrings)
+                foreach (HighlightInformation hinfo in display.HighlightedStrings.ToArray())
                 {
                     if (hinfo.HighlightType == HighlightInformation.HighlightTypeEnum.Field)
                     {
@@ -1132,6 +1132,7 @@ namespace Highlighter
         private void clearStateToolStripMenuItem_Click(object sender, EventArgs e)
         {
             StateFileManager.DeleteStateFile(srcFile.ShortFileName);
+            StateFileManager.DeleteStateFile(srcFile.ShortFileName + "_" + srcFile.MD5);
             ssf = new StateFileManager();
         }
 
