@@ -204,7 +204,7 @@ namespace Highlighter
                             }
                             lineSofarOnCrossBoundary.Append(text, lineStart, charCountInt - lineStart);
                             charCountLine += charCountInt - lineStart;
-                            if (buffer[Math.Max(0, charCountInt - 1)] == 10)
+                            if (buffer[Math.Max(0, charCountInt - 1)] == 13)
                                 lastWasNewline = true;
                         }
                         else
@@ -233,7 +233,7 @@ namespace Highlighter
                                 return;
                             }
                             charCountLine += charCountInt;
-                            if (buffer[Math.Max(0, charCountInt - 1)] == 10)
+                            if (buffer[Math.Max(0, charCountInt - 1)] == 13)
                                 lastWasNewline = true;
                             lineSofarOnCrossBoundary.Append(text);
                             lineStart = 0; ;

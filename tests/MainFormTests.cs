@@ -90,14 +90,19 @@ namespace Highlighter.Tests
         public void OpensAnMIRDocumentAsCsvAndDeletesItsFileOnExit()
         {
             string xml = WriteLog("<Items><Item><Name>a</Name><Size>1</Size></Item><Item><Name>b</Name></Item><Item><Size>3</Size></Item></Items>");
-            string csv = MIRDocumentForm.WriteTempCSVFile(xml);
             using (MainForm form = new MainForm())
             {
-                Call(form, "loadFile", csv);
-                Set(form, "_fileIsFromMIR", true);
-                Set(form, "_fileNameFromMIR", csv);
+                Answering(() => Click(form, "mIRDocumentToolStripMenuItem_Click"), f =>
+                {
+                    if (!(f is MIRDocumentForm))
+                        return false;
+                    Find<TextBox>(f, "textBoxDocument").Text = xml;
+                    Find<Button>(f, "buttonOK").PerformClick();
+                    return true;
+                });
                 Assert.Equal("Name,Size|a,1|b,|,3|", Shown(form));
-                Call(form, "OpeningOrExiting");
+                string csv = DisplayOf(form).SourceFile.FileName;
+                Call(form, "MainForm_FormClosing", form, new FormClosingEventArgs(CloseReason.UserClosing, false));
                 Assert.False(System.IO.File.Exists(csv));
             }
         }
