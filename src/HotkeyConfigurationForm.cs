@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace Highlighter
@@ -38,14 +39,13 @@ namespace Highlighter
                 TextBox keyBox = new TextBox();
                 keyBox.Name = _hotkeys[i, 0];
                 keyBox.MaxLength = 1;
-                keyBox.Width = 30;
+                keyBox.Bounds = new Rectangle(240, 12 + i * 26, 30, 20);
                 keyBox.Text = _configManager.GetValue(_hotkeys[i, 0]);
                 Label keyLabel = new Label();
                 keyLabel.Text = _hotkeys[i, 1];
-                keyLabel.AutoSize = true;
-                keyLabel.Anchor = AnchorStyles.Left;
-                tableLayoutPanel1.Controls.Add(keyLabel, 0, i);
-                tableLayoutPanel1.Controls.Add(keyBox, 1, i);
+                keyLabel.Bounds = new Rectangle(12, 15 + i * 26, 220, 20);
+                this.Controls.Add(keyLabel);
+                this.Controls.Add(keyBox);
                 _keyBoxes.Add(_hotkeys[i, 0], keyBox);
             }
         }

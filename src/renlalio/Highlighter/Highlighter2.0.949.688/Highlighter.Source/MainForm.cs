@@ -1330,7 +1330,10 @@ namespace Highlighter
             string pdfLoc = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "HighlighterUserGuide.pdf");
             if (System.IO.File.Exists(pdfLoc))
             {
-                Process.Start(pdfLoc);
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    Process.Start("xdg-open", "\"" + pdfLoc + "\"");
+                else
+                    Process.Start(pdfLoc);
             }
             else
             {
