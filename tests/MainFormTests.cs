@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -312,8 +313,9 @@ namespace Highlighter.Tests
             using (MainForm form = OpenLog(Csv))
             {
                 Call(form, "removeFromView", "beta", Color.Gray);
-                AnsweringMessageBoxes(() => DisplayOf(form).SaveToFile(saved));
-                Assert.Equal("alpha,one\r\ngamma,three\r\ndelta,four\r\n", System.IO.File.ReadAllText(saved).Replace(Environment.NewLine, "\r\n"));
+                List<string> messages = AnsweringMessageBoxes(() => DisplayOf(form).SaveToFile(saved));
+                Assert.Equal(new[] { "Complete: OK" }, messages);
+                Assert.Equal(new[] { "alpha,one", "gamma,three", "delta,four" }, System.IO.File.ReadAllLines(saved));
             }
         }
 
