@@ -110,10 +110,7 @@ namespace Highlighter.Tests
                     Assert.Equal("k", saved.GetValue(ConfigurationFile.HotkeyHighlightKey));
                     Assert.Equal("r", saved.GetValue(ConfigurationFile.HotkeyRemoveKey));
 
-                    NextBox.SelectRegion selection = new NextBox.SelectRegion();
-                    selection.StartingLine = selection.EndingLine = 1;
-                    selection.EndingOffset = 4;
-                    Get<NextBox>(form, "nextBox1").Selection = selection;
+                    Select(form, 1, 0, 4);
                     Call(form, "nextBox1_KeyPress", form, new KeyPressEventArgs('k'));
                     Assert.Equal("beta", Get<HighlightDisplay>(form, "display").HighlightedStrings.Single().Term);
                 }

@@ -41,6 +41,18 @@ namespace Highlighter.Tests
             target.GetType().GetMethod(handler, All).Invoke(target, new object[] { null, EventArgs.Empty });
         }
 
+        /// <summary>
+        /// Selects text on one line of the main window's text pane, as a mouse drag does.
+        /// </summary>
+        public static void Select(MainForm form, int line, int start, int end)
+        {
+            ZentaDor.NextBox.SelectRegion selection = new ZentaDor.NextBox.SelectRegion();
+            selection.StartingLine = selection.EndingLine = line;
+            selection.StartingOffset = start;
+            selection.EndingOffset = end;
+            Get<ZentaDor.NextBox>(form, "nextBox1").Selection = selection;
+        }
+
         public static string WriteLog(string text)
         {
             string path = Path.Combine(Path.GetTempPath(), "hl-" + Guid.NewGuid().ToString("N") + ".log");

@@ -36,15 +36,6 @@ namespace Highlighter.Tests
             return Get<NextBox>(form, "nextBox1");
         }
 
-        private static void Select(MainForm form, int line, int start, int end)
-        {
-            NextBox.SelectRegion selection = new NextBox.SelectRegion();
-            selection.StartingLine = selection.EndingLine = line;
-            selection.StartingOffset = start;
-            selection.EndingOffset = end;
-            BoxOf(form).Selection = selection;
-        }
-
         private static string Shown(MainForm form)
         {
             HighlightDisplay display = DisplayOf(form);
