@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using ZentaDor;
 using Xunit;
 using static Highlighter.Tests.FormHelper;
 
