@@ -98,7 +98,7 @@ namespace Highlighter.Tests
             {
                 if (!f.GetType().Name.Contains("MessageBox"))
                     return false;
-                texts.Add(f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                texts.Add(f.Text + ": " + Get<string>(f, "msgbox_text") + " " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
                 f.Close();
                 return true;
             });

@@ -72,6 +72,8 @@ namespace Highlighter.Tests
         {
             using (MainForm form = new MainForm())
             {
+                Clipboard.Clear();
+                Assert.Equal(new[] { ": Clipboard does not contain RTF or text data OK" }, AnsweringMessageBoxes(() => Click(form, "importFromClipboardToolStripMenuItem_Click")));
                 Clipboard.SetText("copied 1\r\ncopied 2");
                 Click(form, "importFromClipboardToolStripMenuItem_Click");
                 Assert.Equal("copied 1|copied 2|", Shown(form));
@@ -305,7 +307,7 @@ namespace Highlighter.Tests
             {
                 Call(form, "removeFromView", "beta", Color.Gray);
                 List<string> messages = AnsweringMessageBoxes(() => DisplayOf(form).SaveToFile(saved));
-                Assert.Equal(new[] { "Complete: OK" }, messages);
+                Assert.Equal(new[] { "Complete: 3 lines saved OK" }, messages);
                 Assert.Equal(new[] { "alpha,one", "gamma,three", "delta,four" }, System.IO.File.ReadAllLines(saved));
             }
         }

@@ -921,7 +921,7 @@ namespace Highlighter
 
         private void importFromClipboardToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            IDataObject iData = Clipboard.GetDataObject();
+            IDataObject iData = Clipboard.GetDataObject() ?? new DataObject();
             object dataResult;
             if (iData.GetDataPresent(DataFormats.Rtf))
             {
