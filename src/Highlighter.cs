@@ -19,7 +19,7 @@ namespace Highlighter
     {
         private Mutex mux = new Mutex();
         public delegate void HighlightsChangedHandler();
-        private HighlightsChangedHandler highlightsChangedHandler;
+        private HighlightsChangedHandler highlightsChangedHandler = delegate { };
         private List<HighlightInformation> _hilightedStrings;
 
         // flags when the highlighted strings have changed
@@ -141,6 +141,15 @@ namespace Highlighter
                 {
                     ro = RegexOptions.IgnoreCase | RegexOptions.Compiled;
                 }
+                try
+                {
+                    new Regex(stringToHighlight);
+                }
+                catch (ArgumentException)
+                {
+                    mux.ReleaseMutex();
+                    throw;
+                }
                 for (int q = 0; q < _srcFile.LineCount; q++)
                 {
                     if (q % 100 == 0 && bw != null)
@@ -247,7 +256,7 @@ namespace Highlighter
             int numLines = _map.GetNumberOfLines();
             for (int q = 0; q < numLines; q++)
             {
-                if (bw.CancellationPending)
+                if (bw != null && bw.CancellationPending)
                 {
                     mux.ReleaseMutex();
                     return 0;
@@ -290,7 +299,7 @@ namespace Highlighter
             int sidx = 0;
             for (int q = 0; q < numLines; q++)
             {
-                if (bw.CancellationPending)
+                if (bw != null && bw.CancellationPending)
                 {
                     return 0;
                 }
@@ -358,6 +367,7 @@ namespace Highlighter
             {
                 if (hInfo.HighlightType == HighlightInformation.HighlightTypeEnum.Only)
                 {
+                    _map.ReactivateLines(hInfo.LinesWithHits);
                     _hilightedStrings.Remove(hInfo);
                 }
             }
@@ -396,7 +406,7 @@ namespace Highlighter
             HighlightInformation hInfo;
             for (int q = 0; q < _srcFile.LineCount; q++)
             {
-                if (bw.CancellationPending)
+                if (bw != null && bw.CancellationPending)
                 {
                     mux.ReleaseMutex();
                     return numLines;
@@ -449,6 +459,8 @@ namespace Highlighter
                     hInfo.NumberOfLineHits++;
                     last = "";
                 }
+                else if (_srcFile.FileType == LogFileType.ApacheLog)
+                    curField /= 2;
             }
             mux.ReleaseMutex();
             if (numLines > 0)
@@ -468,14 +480,14 @@ namespace Highlighter
             foreach (HighlightInformation hiC in _hilightedStrings)
             {
                 HighlightInformation hi = hiC;
-                if (hi.HighlightType != HighlightInformation.HighlightTypeEnum.Remove)
+                if (hi.HighlightType != HighlightInformation.HighlightTypeEnum.Remove && hi.HighlightType != HighlightInformation.HighlightTypeEnum.Only)
                 {
                     // cleat all of the line stuff
                     foreach (int idx in hi.LinesWithHits)
                     {
                         _srcFile.LineHighlights[idx].Highlights = 0;
-                        removeThese.Add(hi);
                     }
+                    removeThese.Add(hi);
                 }
             }
             foreach (HighlightInformation hiqC in removeThese)

@@ -114,7 +114,9 @@ namespace Sollenex
 		{
 			if (Lines == null) return;
 			Start = 0;
-			this._viewport = new Viewport(0, Count, Count);
+			Viewport.Fullsize = Count;
+			Viewport.Start = 0;
+			Viewport.Count = Count;
 			RefreshImage(true);
 		}
 		void Overview_ViewportChanged(object sender, EventArgs e)
@@ -257,7 +259,7 @@ namespace Sollenex
 		protected virtual void RefreshImage(bool force)
 		{
 			if (this.InvokeRequired) {
-				this.Invoke(new MethodInvoker(RefreshImage));
+				this.Invoke(new Action<bool>(RefreshImage), force);
 				return;
 			}
 			refreshingLabel.Visible = true;
@@ -296,7 +298,9 @@ namespace Sollenex
 				RefreshImage(true);
 			} else {
 				Bitmap bmp = (Bitmap)e.Result;
+				Image old = this.BackgroundImage;
 				this.BackgroundImage = bmp;
+				if (old != null) old.Dispose();
 				
 				refreshingLabel.Visible = false;
 			}
@@ -395,7 +399,7 @@ namespace Sollenex
 							min = hi.Start;
 						}
 						
-						if( MyOrientation == Orientation.Vertical && !linehit ) {
+						if( MyOrientation == Orientation.Vertical && !linehit && FileLineHighlightInformationNeeded != null ) {
 							fhg = FileLineHighlightInformationNeeded(i);
 							if( fhg != null ) {
 								if( fhg.LinesWithHits.Contains(i) ) {
@@ -407,10 +411,11 @@ namespace Sollenex
 						if ((c % (int)j2 == 0) || (c == Viewport.Count)) {
 							float x = (float)((double)min / (double)maximumLineLength * (double)maxWidth);
 							float width = (float)((double)max / (double)maximumLineLength * (double)maxWidth);
-							float height = (float)(((float)(h * c)) + (h * 0.5F));
+							float height = (float)(((float)(h * c / jump)) + (h * 0.5F));
 							if (PreferLines) {
 								if( linehit ) {
-									g.DrawLine(new Pen(Color.FromArgb(thisAlpha, Color.Red), thickness), x, height, width + x, height);
+									using (Pen hitPen = new Pen(Color.FromArgb(thisAlpha, Color.Red), thickness))
+										g.DrawLine(hitPen, x, height, width + x, height);
 								} else {
 									g.DrawLine(lineHilight, x, height, width + x, height);
 								}
@@ -447,8 +452,8 @@ namespace Sollenex
 							foreach( long lineNumber in fhg.Hg.Map.Keys ) {
 								if( lineNumber < Viewport.Start || lineNumber > Viewport.Start + Viewport.Count ) continue;
 								
-								float height = (float)(((float)(h * lineNumber)) + (h * 0.5F));
-								float vadjust = Viewport.Start * h;
+								float height = (float)(((float)(h * lineNumber / jump)) + (h * 0.5F));
+								float vadjust = Viewport.Start * h / jump;
 								
 								foreach( HilightInfo threadHitInfo in fhg.Hg.Map[lineNumber] ) {
 									if( threadHitInfo == null ) continue;

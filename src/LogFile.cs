@@ -106,7 +106,7 @@ namespace Highlighter
                     long lastLongOffset = 0;
                     bool reachedEnd = false;
 
-                    _fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
+                    _fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     _buf = new BufferedStream(_fs, 32768);
                     LogFileLine tempRec;
                     StringBuilder lineSofarOnCrossBoundary = new StringBuilder();
@@ -257,6 +257,7 @@ namespace Highlighter
             }
             catch (IOException exc)
             {
+                Close();
                 _fileName = "";
                 MessageBox.Show(exc.Message, "File Open Error");
             }
@@ -338,15 +339,18 @@ namespace Highlighter
             if (!_readFromStream)
             {
                 byte[] data = new byte[_lines[lineNumber].CharCount + 1];
+                fileReadMut.WaitOne();
                 try
                 {
-                    fileReadMut.WaitOne();
                     _fs.Seek(_lines[lineNumber].Offset, SeekOrigin.Begin);
                     _fs.Read(data, 0, _lines[lineNumber].CharCount);
-                    fileReadMut.ReleaseMutex();
                 }
                 catch (Exception)
                 {
+                }
+                finally
+                {
+                    fileReadMut.ReleaseMutex();
                 }
                 return Regex.Replace(Encoding.ASCII.GetString(data), "\n|\r|\0", "", RegexOptions.Compiled);
             }
@@ -482,7 +486,7 @@ namespace Highlighter
                 if (_oldestEvent == DateTime.MinValue)
                 {
                     splitLine = this.GetLine(rowNum).Split(_delimiter.ToCharArray());
-                    while (splitLine.Length < _dateField)
+                    while (splitLine.Length < _dateField && rowNum < this._lines.Count - 1)
                     {                                              
                         rowNum++;
                         splitLine = this.GetLine(rowNum).Split(_delimiter.ToCharArray());
@@ -491,7 +495,7 @@ namespace Highlighter
                     // also works for unix logs where the date time have a ":" dilimiter between them
                     if (_dateField == _timeField)
                     {
-                        while (splitLine.Length < _dateField && !DateTime.TryParse(splitLine[_dateField], out _oldestEvent))
+                        while (splitLine.Length < _dateField && rowNum < this._lines.Count - 1 && !DateTime.TryParse(splitLine[_dateField], out _oldestEvent))
                         {
                             rowNum++;
                             splitLine = this.GetLine(rowNum).Split(_delimiter.ToCharArray());
@@ -499,7 +503,7 @@ namespace Highlighter
                     }
                     else
                     {
-                        while (splitLine.Length < _dateField && splitLine.Length < _timeField && rowNum < this._lines.Count && !DateTime.TryParse(splitLine[_dateField] + " " + splitLine[_timeField], out _oldestEvent))
+                        while (splitLine.Length < _dateField && splitLine.Length < _timeField && rowNum < this._lines.Count - 1 && !DateTime.TryParse(splitLine[_dateField] + " " + splitLine[_timeField], out _oldestEvent))
                         {
                             rowNum++;
                             splitLine = this.GetLine(rowNum).Split(_delimiter.ToCharArray());
@@ -641,13 +645,13 @@ namespace Highlighter
                     }
                     break;
                 case "Whitespace":
-                    s.Append("((\\S+)(\\s))+");
+                    s.Append("((\\S+)(\\s*))+");
                     m = Regex.Match(line, s.ToString(), RegexOptions.Compiled);
                     if (m.Success)
                     {
-                        retVal = new string[m.Groups.Count - 1];
-                        for (int i = 1; i <= retVal.Length; i++)
-                            retVal[i - 1] = m.Groups[i].Value;
+                        retVal = new string[m.Groups[2].Captures.Count];
+                        for (int i = 0; i < retVal.Length; i++)
+                            retVal[i] = m.Groups[2].Captures[i].Value;
                     }
                     break;
                 default:

@@ -73,6 +73,7 @@ namespace Highlighter
 
         private static string csvValue(string value)
         {
+            value = value.Replace("\r\n", " ").Replace('\r', ' ').Replace('\n', ' ');
             if (value.IndexOf(',') >= 0 || value.IndexOf('"') >= 0)
             {
                 return "\"" + value.Replace("\"", "\"\"") + "\"";

@@ -41,8 +41,13 @@ namespace Highlighter
 
 		private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			uniqueVals = (int)e.Result;
-			this.DialogResult = DialogResult.OK;
+			if (e.Error != null)
+				MessageBox.Show(e.Error.Message, "ERROR");
+			else if (!e.Cancelled)
+				uniqueVals = (int)e.Result;
+			if (!this.Visible)
+				return;
+			this.DialogResult = e.Error == null ? DialogResult.OK : DialogResult.Abort;
 			this.Close();
 		}
 

@@ -53,7 +53,9 @@ namespace Highlighter
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            this.DialogResult = DialogResult.OK;
+            if (e.Error != null)
+                MessageBox.Show(e.Error.Message, "ERROR");
+            this.DialogResult = e.Error == null ? DialogResult.OK : DialogResult.Abort;
             this.Close();
         }
 

@@ -64,8 +64,8 @@ namespace Highlighter
 			set { 
 				OnCountChanging();
 				_count = (value > -1) ? value : _fullsize - _start;
-				if( _count > _fullsize ) {
-					_count -= _count - _fullsize;
+				if( _count > _fullsize - _start ) {
+					_count = _fullsize - _start;
 				}
 				OnCountChanged();
 			}

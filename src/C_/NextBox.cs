@@ -125,6 +125,7 @@ namespace ZentaDor
             set
             {
                 textColor = value;
+                initializeStringDraw();
 
                 Invalidate();
             }
@@ -246,6 +247,12 @@ namespace ZentaDor
             {
                 currentStartingLine = lineCount - displayedLines;
             }
+            g.Dispose();
+            offscreenG.Dispose();
+            offscreenBmp.Dispose();
+            recordNumberG.Dispose();
+            recordNumberOffscreenG.Dispose();
+            recordNumberOffscreenBmp.Dispose();
             g = textPanel.CreateGraphics();
             offscreenBmp = new Bitmap(textPanel.Width, textPanel.Height);
             offscreenG = Graphics.FromImage(offscreenBmp);
@@ -303,7 +310,7 @@ namespace ZentaDor
             string val = LineValueNeeded(lineNumber);
             if (val != null)
             {
-                if (val.Length > LineWidth) LineWidth = val.Length;
+                if (untabifyText(val).Length > LineWidth) LineWidth = untabifyText(val).Length;
                 return val;
             }
             else
@@ -385,6 +392,8 @@ namespace ZentaDor
         }
         private void updateRecordNumbers()
         {
+            recordNumberOffscreenG.Dispose();
+            recordNumberOffscreenBmp.Dispose();
             recordNumberOffscreenBmp = new Bitmap(recordNumberPanel.Width, recordNumberPanel.Height);
             recordNumberOffscreenG = Graphics.FromImage(recordNumberOffscreenBmp);
             recordNumberOffscreenG.Clear(SystemColors.ControlLightLight);
@@ -420,7 +429,9 @@ namespace ZentaDor
             temp.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
             recordNumberOffscreenG.DrawLine(temp, recordNumberPanel.Width - 3, 0,
                 recordNumberPanel.Width - 3, recordNumberPanel.Height);
+            temp.Dispose();
 
+            this.recordNumberG.Dispose();
             this.recordNumberG = recordNumberPanel.CreateGraphics();
             this.recordNumberG.DrawImageUnscaled(this.recordNumberOffscreenBmp, 0, 0);
         }
@@ -465,9 +476,12 @@ namespace ZentaDor
             path.AddArc(x, y + height - radius, radius, radius, 90, 90);
             path.AddLine(x, y + height - radius, x, y + radius / 2);
 
-            Pen p = new Pen(new SolidBrush(Color.FromArgb(c.R / 2, c.G / 2, c.B / 2)));
+            Pen p = new Pen(Color.FromArgb(c.R / 2, c.G / 2, c.B / 2));
             p.Width = 1;
             offscreenG.DrawPath(p, path);
+            p.Dispose();
+            path.Dispose();
+            b.Dispose();
         }
         private void updateGraphics()
         {
@@ -516,8 +530,6 @@ namespace ZentaDor
 
                 if (Selection.FirstLine == Selection.LastLine)
                 {
-                    if (hScrollBar.Value > Selection.LastOffset)
-                        return;
                     startOffset = Math.Max(0, Selection.FirstOffset - hScrollBar.Value);
                     length = (Selection.LastOffset - hScrollBar.Value) - startOffset;
                 }
@@ -545,25 +557,26 @@ namespace ZentaDor
                 }
 
                 if (length + startOffset > visibleText.Length)
-                    return;
+                    length = visibleText.Length - startOffset;
 
-                if (length <= 0)
-                    return;
-                Region r = getSubstringRegion(visibleText, startOffset, length);
-                RectangleF b = r.GetBounds(offscreenG);
-                b.X = textFontMSize * startOffset;
-                b.Width = length * textFontMSize;
+                if (length > 0)
+                {
+                    Region r = getSubstringRegion(visibleText, startOffset, length);
+                    RectangleF b = r.GetBounds(offscreenG);
+                    b.X = textFontMSize * startOffset;
+                    b.Width = length * textFontMSize;
 
-                b.Y = TextFontHeight * row;
-                b.Height = TextFontHeight;
+                    b.Y = TextFontHeight * row;
+                    b.Height = TextFontHeight;
 
-                if (b.Width > textPanel.Width)
-                    b.Width = textPanel.Width;
+                    if (b.Width > textPanel.Width)
+                        b.Width = textPanel.Width;
 
-                b.Width = textPanel.Width + (textFontMSize * 50);
-                b.Height += 3;
+                    b.Width = textPanel.Width + (textFontMSize * 50);
+                    b.Height += 3;
                 
-                StringDraw(subString(visibleText, startOffset, length), offscreenG, (int) b.X, (int) b.Y, true);
+                    StringDraw(subString(visibleText, startOffset, length), offscreenG, (int) b.X, (int) b.Y, true);
+                }
 			}
 
             LineFormatting tempLineFormatting = null;
@@ -610,6 +623,11 @@ namespace ZentaDor
 
         private void initializeStringDraw()
         {
+            if (standardCharBmps != null)
+            {
+                foreach (Bitmap bmp in standardCharBmps) bmp.Dispose();
+                foreach (Bitmap bmp in selectCharBmps) bmp.Dispose();
+            }
             standardCharBmps = new Bitmap[256];
             selectCharBmps = new Bitmap[256];
             Region r = getSubstringRegion("M", 0, 1);
@@ -619,13 +637,16 @@ namespace ZentaDor
                 char c = (char)i;
                 standardCharBmps[i] = new Bitmap(textFontMSize, TextFontHeight);
                 selectCharBmps[i] = new Bitmap(textFontMSize, TextFontHeight);
+                using (Brush textBrush = new SolidBrush(textColor))
                 {
                     Graphics t = System.Drawing.Graphics.FromImage(standardCharBmps[i]);
                     t.Clear(SystemColors.ControlLightLight);
-                    t.DrawString(c.ToString(), TextFont, Brushes.Black, 0 - r.GetBounds(g).X, 0, sf);
+                    t.DrawString(c.ToString(), TextFont, textBrush, 0 - r.GetBounds(g).X, 0, sf);
+                    t.Dispose();
                     t = System.Drawing.Graphics.FromImage(selectCharBmps[i]);
                     t.Clear(Color.Blue);
                     t.DrawString(c.ToString(), TextFont, Brushes.White, 0 - r.GetBounds(g).X, 0, sf);
+                    t.Dispose();
                 }
             }
         }
@@ -634,10 +655,11 @@ namespace ZentaDor
         {
             for(int i = 0; i < text.Length && x < g.ClipBounds.Width + textFontMSize*3; i++)
             {
+                char c = text[i] < standardCharBmps.Length ? text[i] : '?';
                 if (isSelect)
-                    g.DrawImageUnscaled(selectCharBmps[text[i]], x + (i * textFontMSize), y);
+                    g.DrawImageUnscaled(selectCharBmps[c], x + (i * textFontMSize), y);
                 else
-                    g.DrawImageUnscaled(standardCharBmps[text[i]], x + (i * textFontMSize), y);
+                    g.DrawImageUnscaled(standardCharBmps[c], x + (i * textFontMSize), y);
             }
         }
 
@@ -679,10 +701,13 @@ namespace ZentaDor
                 if (fieldUnderlineOn)
                     fieldUnderlineOn = false;
 
-                for (int i = 0; i < Math.Min(rowTextCache.Count, displayedLines); i++)
+                for (int i = 0; i < Math.Min(LineCount - currentStartingLine, displayedLines); i++)
                 {
                     if (rowTextCache.Count == i)
+                    {
                         rowTextCache.Add("");
+                        rowTextTablistCache.Add(null);
+                    }
                     string temp = rawGetLineValue(i + currentStartingLine);
                     rowTextCache[i] = untabifyText(temp);
                     rowTextTablistCache[i] = generateTablistFromString(temp);
@@ -700,6 +725,7 @@ namespace ZentaDor
                     recycledRowsBmp = offscreenBmp.Clone(new Rectangle(0, TextFontHeight * amount, textPanel.Width, textPanel.Height - TextFontHeight * amount), System.Drawing.Imaging.PixelFormat.Undefined);
                     offscreenG.Clear(SystemColors.ControlLightLight);
                     offscreenG.DrawImageUnscaled(recycledRowsBmp, 0, 0);
+                    recycledRowsBmp.Dispose();
                     for (int i = displayedLines - amount; i < displayedLines; i++)
                     {
                         string temp = rawGetLineValue(i + currentStartingLine);
@@ -722,6 +748,7 @@ namespace ZentaDor
                     recycledRowsBmp = offscreenBmp.Clone(new Rectangle(0, 0, textPanel.Width, TextFontHeight * (displayedLines + amount)), System.Drawing.Imaging.PixelFormat.Undefined);
                     offscreenG.Clear(SystemColors.ControlLightLight);
                     offscreenG.DrawImageUnscaled(recycledRowsBmp, 0, TextFontHeight * Math.Abs(amount));
+                    recycledRowsBmp.Dispose();
                     for (int i = 0; i < Math.Abs(amount); i++)
                     {
                         string temp = rawGetLineValue(i + currentStartingLine);
@@ -893,7 +920,7 @@ namespace ZentaDor
                 }
                 else
                 {
-                    Selection.EndingOffset = tempOffset;
+                    Selection.EndingOffset = Math.Min(tempOffset, rowTextCache[tempRow].Length);
                 }
             }
         }
@@ -957,8 +984,8 @@ namespace ZentaDor
             }
             else if (Control.MousePosition.Y > pt.Y + textPanel.Height)
             {
-                Selection.EndingLine = this.currentStartingLine + displayedLines + 2;
-                Selection.EndingOffset = 0;
+                Selection.EndingLine = Math.Min(this.currentStartingLine + displayedLines + 2, LineCount - 1);
+                Selection.EndingOffset = Selection.EndingLine == LineCount - 1 ? getLineValue(LineCount - 1).Length : 0;
                 if (vScrollBar.Value < vScrollBar.Maximum) vScrollBar.Value += 1;
             }
         }

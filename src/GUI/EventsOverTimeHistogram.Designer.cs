@@ -125,7 +125,12 @@ namespace Highlighter
 
                 Point p = new Point(xOrigin, yS);
                 this.DrawDemarcations(g, p, new Point(xS, p.Y), new Point(p.X, yE), 4, 4);
+                g.Dispose();
+                axisPen.Dispose();
+                verticalAxisPen.Dispose();
+                Image oldUnderlayer = this.pnlHistogram.BackgroundImage;
                 this.pnlHistogram.BackgroundImage = bmUnderlayer;
+                if (oldUnderlayer != null) oldUnderlayer.Dispose();
             }
             catch (Exception e)
             {
@@ -171,7 +176,7 @@ namespace Highlighter
             Double i2 = timeSpan / xDivs;
             for (int i = 1; i <= xDivs; i++)
             {
-                float x = (xSpace2 / xDivs) * i;
+                float x = (xSpace2 / xDivs) * i + xS.X;
                 DateTime time = this.lhoHisto.OldestDateTime.AddMinutes(i2 * i);
                 String tString = "";
                 if (timeSpan <= 1440)

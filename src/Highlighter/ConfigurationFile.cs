@@ -51,6 +51,7 @@ namespace Highlighter
             }
             catch (Exception e)
             {
+                MessageBox.Show("Could not save the hotkeys: " + e.Message, "ERROR");
             }
         }
 

@@ -118,7 +118,7 @@ namespace Highlighter
             int maxDisplayLines = _map.GetNumberOfLines();
             for (int i = 0; i < maxDisplayLines; i++)
             {
-                if (SourceFile.GetLine(i).Contains(stringToFind))
+                if (SourceFile.GetLine(_map.GetFileLine(i)).Contains(stringToFind))
                 {
                     linesWithString.Add(_map.GetFileLine(i));
                 }
@@ -131,7 +131,7 @@ namespace Highlighter
             int maxDisplayLines = _map.GetNumberOfLines();
             for (int i = 0; i < maxDisplayLines; i++)
             {
-                if (!SourceFile.GetLine(i).Contains(stringToFind))
+                if (!SourceFile.GetLine(_map.GetFileLine(i)).Contains(stringToFind))
                 {
                     linesWithOutString.Add(_map.GetFileLine(i));
                 }
@@ -148,9 +148,9 @@ namespace Highlighter
 
             //removedLines
             _removedLines = 0;
-            for (int i = 0; i < _excludedSelections.Count; i++)
+            foreach (LinkedList<LogFileLine> excluded in _excludedSelections.Values)
             {
-                _removedLines += ((List<Line>)_excludedSelections[i]).Count;
+                _removedLines += excluded.Count;
             }
 
         }
@@ -179,7 +179,7 @@ namespace Highlighter
             if (fields == null) return 0;
 
             //take spaces into account
-            if (line.Text.Substring(selectionStart, fieldDelim.Length).Equals(fieldDelim))
+            if (selectionStart + fieldDelim.Length <= l.Length && line.Text.Substring(selectionStart, fieldDelim.Length).Equals(fieldDelim))
             {
                 selectionStart++;
             }
@@ -206,7 +206,7 @@ namespace Highlighter
             int maxDisplayLines = _map.GetNumberOfLines();
             for (int i = 0; i < maxDisplayLines; i++)
             {
-                string[] lineSet = SourceFile.GetLine(i).Split(fieldDelim.ToCharArray());
+                string[] lineSet = SourceFile.GetLine(_map.GetFileLine(i)).Split(fieldDelim.ToCharArray());
                 if (lineSet.Length > fieldWeAreIn)
                 {
                     if (uniqueStringCode.ContainsKey(lineSet[fieldWeAreIn]))
@@ -215,7 +215,7 @@ namespace Highlighter
                     }
                     else
                     {
-                        uniqueStringCode.Add(lineSet[fieldWeAreIn], 0);
+                        uniqueStringCode.Add(lineSet[fieldWeAreIn], 1);
                     }
                 }
             }
@@ -228,13 +228,15 @@ namespace Highlighter
             {
                 try
                 {
-                    StreamWriter sWriter = new StreamWriter(fileName);
                     int numLines = _map.GetNumberOfLines();
-                    for (int i = 0; i < numLines; i++)
+                    using (StreamWriter sWriter = new StreamWriter(fileName))
                     {
-                        sWriter.WriteLine(_srcFile.GetLine(_map.GetFileLine(i)));
+                        for (int i = 0; i < numLines; i++)
+                        {
+                            sWriter.WriteLine(_srcFile.GetLine(_map.GetFileLine(i)));
+                        }
+                        sWriter.Close();
                     }
-                    sWriter.Close();
                     MessageBox.Show(numLines + " lines saved", "Complete");
                     return true;
                 }

@@ -112,6 +112,8 @@ namespace Highlighter
                 Bitmap img = base.CreateOverviewImage();
                 img.MakeTransparent(Color.White);
                 g.DrawImage(img,4,-4);
+                img.Dispose();
+                smallDateFont.Dispose();
             }
         }
         private void InitializeComponent()
@@ -175,6 +177,7 @@ namespace Highlighter
             if (!IsUsableDateTime(NewestDateTime) || !IsUsableDateTime(OldestDateTime))
             {
                 DrawNotInitialized();
+                return false;
             }
             long xxx = (NewestDateTime.Ticks - OldestDateTime.Ticks) / _lTimeScale;
             int arrayLen = (int)Math.Ceiling((decimal)(xxx));
@@ -189,13 +192,14 @@ namespace Highlighter
 
             int maxValue = -1;
             int maxBin   = -1;
+            _date2BinMap.Clear();
 
             for (int i = 0; i < _eventList.Count; i++)
             {
                 long estBin = -1;
                 if (_eventList[i] != DateTime.MinValue)
                 {
-                    estBin = Convert.ToInt32(DateTime2Bin(_eventList[i])) - 1;
+                    estBin = Convert.ToInt32(DateTime2Bin(_eventList[i]));
                     if (estBin < 0) estBin = 0;
 
                     if (!_date2BinMap.ContainsKey(Convert.ToInt32(estBin)))
@@ -261,8 +265,10 @@ namespace Highlighter
         private void DrawNotInitialized()
         {
             Bitmap canvas = new Bitmap(this.ClientRectangle.Width, this.ClientRectangle.Height);
-            Graphics g = Graphics.FromImage(canvas);
-            g.DrawString("The dates for the histogram have not been initialized", new Font("Arial", 12), new SolidBrush(Color.Red), 0, 0);
+            using (Graphics g = Graphics.FromImage(canvas))
+            using (Font f = new Font("Arial", 12))
+                g.DrawString("The dates for the histogram have not been initialized", f, Brushes.Red, 0, 0);
+            this.BackgroundImage = canvas;
         }
 
         private int getLineFromMouse(int clickX)
@@ -284,12 +290,12 @@ namespace Highlighter
                 int rBin = bin;
                 int lBin = bin;
 
-                while (!_date2BinMap.ContainsKey(rBin) && (rBin < _date2BinMap.Count))
+                while (!_date2BinMap.ContainsKey(rBin) && (rBin < _eventBins.Length))
                     rBin++;
                 while (!_date2BinMap.ContainsKey(lBin) && (lBin >= 0))
                     lBin--;
 
-                if ((rBin < _date2BinMap.Count) && (lBin >= 0))
+                if ((rBin < _eventBins.Length) && (lBin >= 0))
                 {
                     if ((rBin - bin) < (bin - lBin))
                     {
@@ -300,7 +306,7 @@ namespace Highlighter
                         return _date2BinMap[lBin];
                     }
                 }
-                else if (rBin < _date2BinMap.Count)
+                else if (rBin < _eventBins.Length)
                 {
                     return _date2BinMap[rBin];
                 }
@@ -431,7 +437,7 @@ namespace Highlighter
                 }
                 else
                 {
-                    returnDouble = (Math.Log10(len) * 1000);
+                    returnDouble = len > 0 ? (Math.Log10(len) * 1000) : 0;
                 }
             }
             else

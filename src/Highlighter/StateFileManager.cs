@@ -131,6 +131,8 @@ namespace Highlighter
 
                     if (key.Equals(KEY_REMOVE) || key.Equals(KEY_HIGHLIGHT) || key.Equals(KEY_SHOW_ONLY))
                     {
+                        // ...and a highlight's last three values hold no commas
+                        vals = Regex.Split(str.Substring((index + 1)), @",(?=[^,]*(?:,[^,]*){0,2}$)");
                         newHighlights.Color = Color.FromArgb(Convert.ToInt32(vals[1]));
                         newHighlights.NumberOfWordHits = 0;
                         newHighlights.NumberOfLineHits = 0;

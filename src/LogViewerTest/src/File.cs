@@ -44,7 +44,7 @@ namespace Highlighter
                 return;
 
 
-            source = new StreamReader(fileName);
+            source = new StreamReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
             try
             {
                 String text;
@@ -65,7 +65,7 @@ namespace Highlighter
 
                 // check the md5sum
                 MD5 md5 = new MD5CryptoServiceProvider();
-                FileStream f = new System.IO.FileStream(_fileName, System.IO.FileMode.Open);
+                FileStream f = new System.IO.FileStream(_fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
                 byte[] hash = md5.ComputeHash(f);
                 f.Close();
                 StringBuilder sb = new StringBuilder();

@@ -602,7 +602,7 @@ namespace Highlighter
 
         private void saveCurrentViewToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            saveFileDialog_activeView.ShowDialog();
+            if (saveFileDialog_activeView.ShowDialog() != DialogResult.OK) return;
             if (display != null && saveFileDialog_activeView.FileName.Length > 0)
             {
                 display.SaveToFile(saveFileDialog_activeView.FileName);
@@ -812,10 +812,11 @@ namespace Highlighter
                 sourceFilename = openFileDialog1.FileName;
                 loadFile(sourceFilename);
             }
-            if (histogramForm != null)
+            if (diaRes == DialogResult.OK && histogramForm != null)
             {
                 //Hide old histogram, no longer matches source file
                 histogramForm.Close();
+                histogramForm = null;
             }
         }
 
@@ -832,6 +833,7 @@ namespace Highlighter
             DialogResult diaRes = flf.ShowDialog();
             if (diaRes == DialogResult.OK)
             {
+                OpeningOrExiting();
                 srcFile = flf.NewLogFile;
             }
             else
@@ -937,7 +939,7 @@ namespace Highlighter
                 return;
             }
 
-            StreamReader sourceStream = new StreamReader(new MemoryStream(new ASCIIEncoding().GetBytes(((string)dataResult).ToCharArray())));
+            StreamReader sourceStream = new StreamReader(new MemoryStream(new UTF8Encoding().GetBytes(((string)dataResult).ToCharArray())));
             loadFile(sourceStream);
         }
 
@@ -1081,7 +1083,7 @@ namespace Highlighter
         {
             saveFileDialog_CustomState.DefaultExt = ".mhl";
             saveFileDialog_CustomState.Filter = "Highlighter State File|*.mhl";
-            saveFileDialog_CustomState.ShowDialog();
+            if (saveFileDialog_CustomState.ShowDialog() != DialogResult.OK) return;
             string savename = saveFileDialog_CustomState.FileName;
             if (savename != null && savename != "")
             {
@@ -1278,10 +1280,7 @@ namespace Highlighter
             {
                 displayTopLine = display.DisplayedLines - halfScreenLines;
             }
-            else
-            {
-                nextBox1.GoToLine(displayTopLine);
-            }
+            nextBox1.GoToLine(displayTopLine);
             nextBox1.ForceUpdate();
         }
 
@@ -1474,6 +1473,7 @@ namespace Highlighter
                 return;
             }
             ConfigurationManager clConfMan = new ConfigurationManager();
+            e.Handled = false;
             if (e.KeyChar == clConfMan.GetValue(ConfigurationFile.HotkeyRemoveKey).ToCharArray()[0])
             {
                 removeFromView();
@@ -1603,7 +1603,6 @@ namespace Highlighter
             {
                 delimiterDialogue();
             }
-            e.Handled = false;
         }
 
         private void nextBox1_DragEnter(object sender, DragEventArgs e)
