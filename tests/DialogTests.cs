@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
+using Sollenex;
 using Xunit;
 using static Highlighter.Tests.FormHelper;
 
@@ -41,7 +44,7 @@ namespace Highlighter.Tests
         [Fact]
         public void MIRDocumentIsWrittenAsCsvColumnsOfItsFieldNames()
         {
-            string xml = WriteLog("<doc><item><a>1</a><b>x,\"y\"</b></item><item><c>3</c><a>2</a></item></doc>");
+            string xml = WriteLog("<doc><item><a>1</a><b>x,\"y\"</b></item><item><c>3\r\nthree</c><a>2</a></item></doc>");
             MIRDocumentForm md = new MIRDocumentForm();
             Answering(() => md.ShowDialog(), f =>
             {
@@ -52,7 +55,7 @@ namespace Highlighter.Tests
                 return true;
             });
             Assert.Equal(DialogResult.OK, md.DialogResult);
-            Assert.Equal(new[] { "a,b,c", "1,\"x,\"\"y\"\"\",", "2,,3" }, System.IO.File.ReadAllLines(md.TempCSVFile));
+            Assert.Equal(new[] { "a,b,c", "1,\"x,\"\"y\"\"\",", "2,,3 three" }, System.IO.File.ReadAllLines(md.TempCSVFile));
             Assert.Throws<XmlException>(() => MIRDocumentForm.WriteTempCSVFile(WriteLog("not, xml")));
         }
 
@@ -112,12 +115,59 @@ namespace Highlighter.Tests
                     Select(form, 1, 0, 4);
                     Call(form, "nextBox1_KeyPress", form, new KeyPressEventArgs('k'));
                     Assert.Equal("beta", Get<HighlightDisplay>(form, "display").HighlightedStrings.Single().Term);
+                    Assert.StartsWith("ERROR: Could not save the hotkeys", AnsweringMessageBoxes(() => saved.Save("/no/such/folder/hotkeys.config")).Single());
                 }
             }
             finally
             {
                 System.IO.File.Delete(config);
             }
+        }
+
+        [Fact]
+        public void FieldHighlightingThatFailsOrIsCancelledSaysSoAndGivesNoCount()
+        {
+            PerformFieldUniqueHighlightForm form = new PerformFieldUniqueHighlightForm();
+            Call(form, "backgroundWorker1_RunWorkerCompleted", form, new RunWorkerCompletedEventArgs(null, null, true));
+            Assert.Single(AnsweringMessageBoxes(() => Call(form, "backgroundWorker1_RunWorkerCompleted", form, new RunWorkerCompletedEventArgs(null, new IndexOutOfRangeException(), false))));
+            Assert.Equal(0, form.uniqueVals);
+        }
+
+        [Fact]
+        public void HistogramBinsHoldTheirOwnEventsAndAClickFindsTheNearestBin()
+        {
+            DateTime t0 = new DateTime(2026, 12, 1, 10, 0, 0);
+            EventsOverTimeHistogram histogram = new EventsOverTimeHistogram(new List<DateTime> { t0, t0.AddMinutes(2), t0.AddMinutes(9) }, new List<DateTime>());
+            Assert.True(histogram.DrawHistogram());
+            LHOHistogram bins = histogram.lhoHisto;
+            Assert.Equal(1, bins.BinValue(2));
+            Assert.Equal(t0.AddMinutes(9), bins.Click2DateTime(bins.Width * 75 / 100));
+
+            histogram.LogEvents = new List<DateTime> { t0, t0.AddMinutes(2.5), t0.AddMinutes(9) };
+            histogram.DrawHistogram();
+            Assert.Equal(t0.AddMinutes(2.5), bins.Click2DateTime(bins.Width * 25 / 100));
+            Assert.Equal(0, LHOHistogram.rescale(bins, 0, PlotScale.Logrithmic));
+            histogram.Dispose();
+        }
+
+        [Fact]
+        public void OverviewDrawsEveryLineWithinItsHeightInEitherOrientation()
+        {
+            LineHilightOverview overview = new LineHilightOverview();
+            overview.MinimumThickness = 0.5F;
+            overview.Count = 1000;
+            overview.Lines = new HilightGroup();
+            overview.FileLineInformationNeeded += line => new HilightInfo(0, line < 500 ? 1000 : 0);
+            Rectangle area = overview.ClientRectangle;
+            Bitmap bmp = new Bitmap(area.Width, area.Height);
+            using (Graphics g = Graphics.FromImage(bmp))
+                Call(overview, "DrawOverview", g, area.Width);
+            Assert.NotEqual(0, bmp.GetPixel(area.Width / 2, area.Height / 8).A);
+            Assert.Equal(0, bmp.GetPixel(area.Width / 2, area.Height * 7 / 8).A);
+
+            overview.MyOrientation = LineHilightOverview.Orientation.Vertical;
+            using (Graphics g = Graphics.FromImage(bmp))
+                Call(overview, "DrawOverview", g, area.Height);
         }
 
         [Fact]

@@ -89,20 +89,32 @@ namespace Highlighter.Tests
         }
 
         /// <summary>
-        /// Runs an action, closing every message box it opens; returns their texts.
+        /// Runs an action, closing every message box, and every report of an unhandled exception, it opens; returns their texts.
         /// </summary>
         public static List<string> AnsweringMessageBoxes(Action action)
         {
             List<string> texts = new List<string>();
             Answering(action, f =>
             {
-                if (!f.GetType().Name.Contains("MessageBox"))
+                if (!f.GetType().Name.Contains("MessageBox") && !(f is ThreadExceptionDialog))
                     return false;
-                texts.Add(f.Text + ": " + Get<string>(f, "msgbox_text") + " " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                texts.Add(f.Text + ": " + (f is ThreadExceptionDialog ? "" : Get<string>(f, "msgbox_text")) + " " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
                 f.Close();
                 return true;
             });
             return texts;
+        }
+
+        /// <summary>
+        /// Presses the Cancel button of a dialog that has one.
+        /// </summary>
+        public static bool PressCancel(Form f)
+        {
+            Button cancel = Descendants(f).OfType<Button>().FirstOrDefault(b => b.Text == "Cancel");
+            if (cancel == null)
+                return false;
+            cancel.PerformClick();
+            return true;
         }
 
         /// <summary>

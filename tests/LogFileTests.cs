@@ -1,9 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using Xunit;
 using static Highlighter.Tests.FormHelper;
 
@@ -62,6 +64,17 @@ namespace Highlighter.Tests
         }
 
         [Fact]
+        public void ReadsALogThatAWriterHoldsOpen()
+        {
+            string path = WriteLog("one\ntwo");
+            using (new FileStream(path, FileMode.Open, FileAccess.Write, FileShare.Read))
+            {
+                Assert.Empty(AnsweringMessageBoxes(() => Assert.Equal(2, new LogFile(path, null).LineCount)));
+                Assert.Empty(AnsweringMessageBoxes(() => Assert.NotEqual("", new Highlighter.File(path).MD5)));
+            }
+        }
+
+        [Fact]
         public void ReadsAStream()
         {
             LogFile log = new LogFile(new StreamReader(new MemoryStream(Encoding.ASCII.GetBytes("one\r\n  two\n"))), null);
@@ -100,6 +113,40 @@ namespace Highlighter.Tests
             Assert.Equal(lines, hinfo.LinesWithHits);
             Assert.Equal(lines.Length, display.HighlightCount);
             Assert.Null(display.HighlightSelected(term, searchType, HighlightInformation.HighlightTypeEnum.Highlight, Color.Red, null));
+        }
+
+        [Fact]
+        public void HighlightingNeedsNoListenerNorWorkerAndABadPatternLeavesTheHighlightsFree()
+        {
+            HighlightDisplay display = new HighlightDisplay(Read("beta one\nalpha two"));
+            Assert.NotNull(display.HighlightSelected("beta", HighlightInformation.SearchTypeEnum.CaseSensitive, HighlightInformation.HighlightTypeEnum.Highlight, Color.Red, null));
+            Assert.Equal(1, display.HighlightExclude("alpha", HighlightInformation.SearchTypeEnum.CaseSensitive, HighlightInformation.HighlightTypeEnum.Remove, Color.Gray, null));
+            Assert.Equal(0, display.ShowOnly("beta", null));
+            display.SourceFile.FileType = LogFileType.UserDefined;
+            Assert.Equal(2, display.PerformUniqueHighlightOnField(" ", 0, null));
+
+            Exception error = null;
+            Thread worker = new Thread(() =>
+            {
+                try { display.HighlightSelected("(", HighlightInformation.SearchTypeEnum.RegexCaseSensitive, HighlightInformation.HighlightTypeEnum.Highlight, Color.Red, null); }
+                catch (Exception e) { error = e; }
+            });
+            worker.Start();
+            worker.Join();
+            Assert.IsType<ArgumentException>(error);
+            Assert.Equal(1, display.HighlightCount);
+        }
+
+        [Fact]
+        public void SearchesAndFieldValuesSkipHiddenLinesAndFieldsRunToTheLineEnd()
+        {
+            HighlightDisplay display = DisplayOver("x,1\ny,2\nx,3");
+            display.HighlightExclude("y", HighlightInformation.SearchTypeEnum.CaseSensitive, HighlightInformation.HighlightTypeEnum.Remove, Color.Gray, Worker());
+            Assert.Equal(new List<int> { 0, 2 }, Call(display, "FindLinesWithString", "x"));
+            Assert.Equal(new List<int> { 0 }, Call(display, "FindLinesWithOutString", "3"));
+            Assert.Equal(new[] { "x" }, display.GetUniqueFieldValues(",", 0).Keys);
+            Assert.Equal(2, display.getFieldWeAreIn(new Line(0, "a,b,c"), 5, ","));
+            Assert.Equal(new[] { "a", "b", "c" }, LogFile.LogToStringArray("a b  c", 0, "Whitespace"));
         }
 
         [Fact]
@@ -142,10 +189,10 @@ namespace Highlighter.Tests
         {
             string line1 = "127.0.0.1 - frank [10/Oct/2000:13:55:36 -0700] \"GET /a.gif HTTP/1.0\" 200 2326 \"http://x/\" \"Mozilla/4.08\"";
             string line2 = "10.0.0.2 - - [10/Oct/2000:13:56:01 -0700] \"POST /form HTTP/1.1\" 404 - \"-\" \"curl/7.1\"";
-            HighlightDisplay display = DisplayOver(line1 + "\n" + line2);
+            HighlightDisplay display = DisplayOver(line1 + "\nnot a request\n" + line2);
             display.SourceFile.FileType = LogFileType.ApacheLog;
             Assert.Equal(2, display.PerformUniqueHighlightOnField("ApacheLog", 8, Worker()));
-            Sollenex.HilightInfo hit = display.HinfoListGet("404", HighlightInformation.SearchTypeEnum.CaseSensitive, HighlightInformation.HighlightTypeEnum.Field).Hg.Map[1][0];
+            Sollenex.HilightInfo hit = display.HinfoListGet("404", HighlightInformation.SearchTypeEnum.CaseSensitive, HighlightInformation.HighlightTypeEnum.Field).Hg.Map[2][0];
             Assert.Equal("404", line2.Substring(hit.Start, (int)hit.Length));
         }
 
@@ -163,13 +210,15 @@ namespace Highlighter.Tests
         {
             HighlighterStateFile state = new HighlighterStateFile();
             state.HighlightedWords.Add(new HighlightInformation("a,b", Color.Red, HighlightInformation.SearchTypeEnum.CaseSensitive, HighlightInformation.HighlightTypeEnum.Highlight));
+            state.HighlightedWords.Add(new HighlightInformation("C:\\", Color.Red, HighlightInformation.SearchTypeEnum.CaseSensitive, HighlightInformation.HighlightTypeEnum.Highlight));
+            state.HighlightedWords.Add(new HighlightInformation("", Color.Red, HighlightInformation.SearchTypeEnum.CaseSensitive, HighlightInformation.HighlightTypeEnum.Highlight));
             state.Delimiter = ",";
             state.FileType = LogFileType.CSV;
             state.DateField = 2;
             string first = WriteLog("");
             Assert.True(StateFileManager.WriteStateFile(first, state, true));
             HighlighterStateFile read = StateFileManager.ReadStateFile(first, true);
-            Assert.Equal("a,b", read.HighlightedWords[0].Term);
+            Assert.Equal(new[] { "a,b", "C:\\", "" }, read.HighlightedWords.Select(h => h.Term));
             Assert.Equal(Color.Red.ToArgb(), read.HighlightedWords[0].Color.ToArgb());
             Assert.Equal(LogFileType.CSV, read.FileType);
             Assert.Equal(2, read.DateField);

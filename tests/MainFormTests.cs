@@ -64,6 +64,8 @@ namespace Highlighter.Tests
                 Call(form, "loadFile", new StreamReader(new MemoryStream(Encoding.ASCII.GetBytes("x 1\ny 2\n"))));
                 Assert.Equal("x 1|y 2|", Shown(form));
                 Assert.Equal("STDIN", DisplayOf(form).SourceFile.FileName);
+                Call(form, "loadFile", new StreamReader(new MemoryStream(Encoding.UTF8.GetBytes("caf\u00e9 \u2615\n"))));
+                Assert.Equal("caf\u00e9 \u2615|", Shown(form));
             }
         }
 
@@ -111,6 +113,21 @@ namespace Highlighter.Tests
                 NextBox box = BoxOf(form);
                 box.SelectAll();
                 Assert.Equal(string.Join(Environment.NewLine, "alpha,one", "gamma,three", "delta,four"), box.SelectedText);
+
+                Bitmap numbers = Get<Bitmap>(box, "recordNumberOffscreenBmp");
+                Call(box, "updateRecordNumbers");
+                Assert.Throws<ArgumentException>(() => numbers.Width);
+
+                Call(box, "beginSelect", new Point(0, 1));
+                Call(box, "updateSelection", new Point(5000, 1));
+                Assert.Equal("alpha,one", box.SelectedText);
+                Panel text = Get<Panel>(box, "textPanel");
+                Point top = text.PointToScreen(text.Location);
+                Cursor.Position = new Point(top.X + 5, top.Y + text.Height + 20);
+                Assert.True(Control.MousePosition.Y > top.Y + text.Height);
+                Call(box, "timer_Tick", box, EventArgs.Empty);
+                Call(box, "endSelect", new Point(5000, 1));
+                Assert.Equal(string.Join(Environment.NewLine, "alpha,one", "gamma,three", "delta,four"), box.SelectedText);
             }
         }
 
@@ -131,6 +148,9 @@ namespace Highlighter.Tests
                 Click(form, "btnGoZoom_Click");
                 Assert.Equal(1, overview.Viewport.Start);
                 Assert.Equal("2", Get<TextBox>(form, "tbZLength").Text);
+                overview.Viewport.Start = 3;
+                overview.Viewport.Count = 5;
+                Assert.Equal(5, overview.Viewport.End);
             }
         }
 
@@ -149,6 +169,10 @@ namespace Highlighter.Tests
 
                 Get<CheckBox>(form, "chkCumulative").Checked = true;
                 Call(form, "performHighlightWithColor", "beta", Color.Red);
+                Assert.Equal(2, display.HighlightedStrings.Count);
+
+                Get<ComboBox>(form, "comboBox1").SelectedIndex = 2;
+                Assert.Single(AnsweringMessageBoxes(() => Call(form, "performHighlightWithColor", "(", Color.Red)));
                 Assert.Equal(2, display.HighlightedStrings.Count);
             }
         }
@@ -181,6 +205,11 @@ namespace Highlighter.Tests
                 Click(form, "clearAllToolStripMenuItem_Click");
                 Assert.Empty(DisplayOf(form).HighlightedStrings);
                 Assert.Null(Call(form, "nextBox1_LineFormattingNeeded", 1));
+
+                Call(form, "setDelimiter", ",", LogFileType.CSV);
+                Click(form, "highlightUniqueValuesToolStripMenuItem_Click");
+                Click(form, "clearAllToolStripMenuItem_Click");
+                Assert.Empty(DisplayOf(form).HighlightedStrings);
             }
         }
 
@@ -243,6 +272,13 @@ namespace Highlighter.Tests
                 Assert.Equal("beta,two|delta,four|beta,five|", Shown(form));
                 Click(form, "undoShowOnlyToolStripMenuItem_Click");
                 Assert.Equal(5, BoxOf(form).LineCount);
+
+                Call(form, "showOnly", "ta", Color.Green);
+                Call(form, "showOnly", "beta", Color.Green);
+                Assert.Equal("beta,two|beta,five|", Shown(form));
+                Click(form, "clearAllToolStripMenuItem_Click");
+                Click(form, "undoShowOnlyToolStripMenuItem_Click");
+                Assert.Equal(5, BoxOf(form).LineCount);
             }
         }
 
@@ -286,6 +322,22 @@ namespace Highlighter.Tests
         }
 
         [Fact]
+        public void ParsingWithNoUsableDateOrDateFieldSaysSo()
+        {
+            foreach (int dateField in new[] { 1, 5 })
+            {
+                using (MainForm form = OpenLog("a,b\r\nc,d"))
+                {
+                    Call(form, "setDelimiter", ",", LogFileType.CSV);
+                    LogFile src = DisplayOf(form).SourceFile;
+                    src.DateField = dateField;
+                    src.TimeField = 1;
+                    Assert.Equal(new[] { "ERROR: Could not parse date/time OK" }, AnsweringMessageBoxes(() => Click(form, "parseDateTimeToolStripMenuItem_Click")));
+                }
+            }
+        }
+
+        [Fact]
         public void CopiesHighlightedAndDisplayedLines()
         {
             using (MainForm form = OpenLog(Csv))
@@ -309,6 +361,11 @@ namespace Highlighter.Tests
                 List<string> messages = AnsweringMessageBoxes(() => DisplayOf(form).SaveToFile(saved));
                 Assert.Equal(new[] { "Complete: 3 lines saved OK" }, messages);
                 Assert.Equal(new[] { "alpha,one", "gamma,three", "delta,four" }, System.IO.File.ReadAllLines(saved));
+
+                System.IO.File.WriteAllText(saved, "kept");
+                Get<SaveFileDialog>(form, "saveFileDialog_activeView").FileName = saved;
+                Assert.Empty(AnsweringMessageBoxes(() => Answering(() => Click(form, "saveCurrentViewToolStripMenuItem_Click"), PressCancel)));
+                Assert.Equal("kept", System.IO.File.ReadAllText(saved));
             }
         }
 
@@ -348,6 +405,11 @@ namespace Highlighter.Tests
                 Call(form, "setDelimiter", ",", LogFileType.CSV);
                 Call(form, "performHighlightWithColor", "a,b", Color.Red);
                 Call(form, "SaveStateFile", state, true);
+
+                string cancelled = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".mhl");
+                Get<SaveFileDialog>(form, "saveFileDialog_CustomState").FileName = cancelled;
+                Answering(() => Click(form, "saveCustomToolStripMenuItem_Click"), PressCancel);
+                Assert.False(System.IO.File.Exists(cancelled));
             }
             using (MainForm form = OpenLog(Csv))
             {
