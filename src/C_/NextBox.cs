@@ -516,6 +516,7 @@ namespace ZentaDor
             Rectangle Rec = new Rectangle(0, row * TextFontHeight, textPanel.Width + (textFontMSize * 5), TextFontHeight + 3);
             System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(
                 Rec, textColor, textColor, 0f);
+            brush.Dispose();
 
             StringDraw(visibleText, offscreenG, Rec.X + xOffset, Rec.Y);
 
@@ -615,8 +616,8 @@ namespace ZentaDor
                         indent += x * textFontMSize;
                     }
 
-                    offscreenG.FillRectangle(new SolidBrush(Color.FromArgb(50, Color.Black)),
-                        indent, y, length * textFontMSize, 2);
+                    using (Brush underline = new SolidBrush(Color.FromArgb(50, Color.Black)))
+                        offscreenG.FillRectangle(underline, indent, y, length * textFontMSize, 2);
                 }
             }
 		}
