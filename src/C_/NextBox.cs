@@ -124,8 +124,9 @@ namespace ZentaDor
 
             set
             {
+                bool changed = textColor != value;
                 textColor = value;
-                initializeStringDraw();
+                if (changed) initializeStringDraw();
 
                 Invalidate();
             }
@@ -310,7 +311,8 @@ namespace ZentaDor
             string val = LineValueNeeded(lineNumber);
             if (val != null)
             {
-                if (untabifyText(val).Length > LineWidth) LineWidth = untabifyText(val).Length;
+                int width = untabifyText(val).Length;
+                if (width > LineWidth) LineWidth = width;
                 return val;
             }
             else
@@ -633,12 +635,12 @@ namespace ZentaDor
             selectCharBmps = new Bitmap[256];
             Region r = getSubstringRegion("M", 0, 1);
 
+            using (Brush textBrush = new SolidBrush(textColor))
             for (int i = 0; i < 256; i++)
             {
                 char c = (char)i;
                 standardCharBmps[i] = new Bitmap(textFontMSize, TextFontHeight);
                 selectCharBmps[i] = new Bitmap(textFontMSize, TextFontHeight);
-                using (Brush textBrush = new SolidBrush(textColor))
                 {
                     Graphics t = System.Drawing.Graphics.FromImage(standardCharBmps[i]);
                     t.Clear(SystemColors.ControlLightLight);
