@@ -19,41 +19,10 @@ namespace Highlighter
     {
         private Mutex mux = new Mutex();
         public delegate void HighlightsChangedHandler();
-        private HighlightsChangedHandler highlightsChangedHandler = delegate { };
         private List<HighlightInformation> _hilightedStrings;
 
         // flags when the highlighted strings have changed
-        public event HighlightsChangedHandler HighlightsChanged
-        {
-            add
-            {
-                HighlightsChangedHandler newEventHandler = null;
-                HighlightsChangedHandler eventHandler = highlightsChangedHandler;
-                HighlightsChangedHandler eventHandler2;
-                do
-                {
-                    eventHandler2 = eventHandler;
-                    newEventHandler = (HighlightsChangedHandler)Delegate.Combine(eventHandler2, value);
-                    eventHandler = System.Threading.Interlocked.CompareExchange<HighlightsChangedHandler>(ref highlightsChangedHandler, newEventHandler, eventHandler2);
-                }
-                while ((object)eventHandler != (object)eventHandler2);
-            }
-            remove
-            {
-                HighlightsChangedHandler newEventHandler = null;
-                HighlightsChangedHandler eventHandler = highlightsChangedHandler;
-                HighlightsChangedHandler eventHandler2;
-                do
-                {
-                    eventHandler2 = eventHandler;
-                    newEventHandler = (HighlightsChangedHandler)Delegate.Remove(eventHandler2, value);
-                    eventHandler = System.Threading.Interlocked.CompareExchange<HighlightsChangedHandler>(ref highlightsChangedHandler, newEventHandler, eventHandler2);
-                }
-                while ((object)eventHandler != (object)eventHandler2);
-            }
-        }
-
-
+        public event HighlightsChangedHandler HighlightsChanged = delegate { };
 
         public HighlightDisplay() 
         {
@@ -129,7 +98,7 @@ namespace Highlighter
             HighlightInformation hInfo = new HighlightInformation(stringToHighlight, colorToUse, searchType, highlightType);
             int index = 0;
             int sidx = 0;
-            StringComparison searchColor = StringComparison.CurrentCulture;
+            StringComparison comparison = StringComparison.CurrentCulture;
             RegexOptions ro = RegexOptions.None;
             if (searchType == HighlightInformation.SearchTypeEnum.RegexCaseInsensitive || searchType == HighlightInformation.SearchTypeEnum.RegexCaseSensitive)
             {
@@ -159,10 +128,9 @@ namespace Highlighter
                             mux.ReleaseMutex();
                             return null;
                         }
-                        bw.ReportProgress((int)(((float)q / (float)_srcFile.LineCount) * 100.0f), sidx);
+                        bw.ReportProgress((int)(((float)q / _srcFile.LineCount) * 100.0f), sidx);
                     }
                     string bufis = _srcFile.GetLine(q);
-                    Regex r = new Regex(stringToHighlight);
                     foreach (Match m in Regex.Matches(bufis, stringToHighlight, ro))
                     {
                         hInfo.NumberOfWordHits++;
@@ -177,11 +145,11 @@ namespace Highlighter
             {
                 if (searchType == HighlightInformation.SearchTypeEnum.CaseSensitive)
                 {
-                    searchColor = StringComparison.Ordinal;
+                    comparison = StringComparison.Ordinal;
                 }
                 else if (searchType == HighlightInformation.SearchTypeEnum.CaseInsensitive)
                 {
-                    searchColor = StringComparison.OrdinalIgnoreCase;
+                    comparison = StringComparison.OrdinalIgnoreCase;
                 }
                 for (int q = 0; q < _srcFile.LineCount; q++)
                 {
@@ -192,10 +160,10 @@ namespace Highlighter
                             mux.ReleaseMutex();
                             return null;
                         }
-                        bw.ReportProgress((int)(((float)q / (float)_srcFile.LineCount) * 100.0f), sidx);
+                        bw.ReportProgress((int)(((float)q / _srcFile.LineCount) * 100.0f), sidx);
                     }
                     string bufis = _srcFile.GetLine(q);
-                    index = bufis.IndexOf(stringToHighlight, index, searchColor);
+                    index = bufis.IndexOf(stringToHighlight, index, comparison);
                     if (index >= 0)
                     {
                         // at least one hit here, add the line highlights
@@ -212,7 +180,7 @@ namespace Highlighter
 
                         index += 1;
 
-                        index = bufis.IndexOf(stringToHighlight, index, searchColor);
+                        index = bufis.IndexOf(stringToHighlight, index, comparison);
                     }
                     index = 0;
                 }
@@ -221,7 +189,7 @@ namespace Highlighter
             mux.ReleaseMutex();
             if (sidx > 0)
             {
-                highlightsChangedHandler();
+                HighlightsChanged();
             }
             return hInfo;
         }
@@ -237,7 +205,7 @@ namespace Highlighter
             mux.WaitOne();
             _hilightedStrings.Remove(HinfoListGet(termIn, searchType, highlightType));
             mux.ReleaseMutex();
-            highlightsChangedHandler();
+            HighlightsChanged();
         }
 
         /// <summary>
@@ -262,7 +230,7 @@ namespace Highlighter
                     return 0;
                 }
                 if (q % 100 == 0 && bw != null)
-                    bw.ReportProgress((int)(((float)q / (float)numLines) * 100.0f), sidx);
+                    bw.ReportProgress((int)(((float)q / numLines) * 100.0f), sidx);
                 string bufis = _srcFile.GetLine(_map.GetFileLine(q));
                 StringComparison sc = StringComparison.CurrentCulture;
                 if (searchType == HighlightInformation.SearchTypeEnum.CaseSensitive)
@@ -286,7 +254,7 @@ namespace Highlighter
             mux.ReleaseMutex();
             if (sidx > 0)
             {
-                highlightsChangedHandler();
+                HighlightsChanged();
             }
             return linesExcluded.Count;
         }
@@ -305,7 +273,7 @@ namespace Highlighter
                 }
                 if (q % 100 == 0 && bw != null)
                 {
-                    bw.ReportProgress((int)(((float)q / (float)numLines) * 100.0f), sidx);
+                    bw.ReportProgress((int)(((float)q / numLines) * 100.0f), sidx);
                 }
                 string bufis = _srcFile.GetLine(_map.GetFileLine(q));
                 //No ignore case search found in file to do this
@@ -339,7 +307,7 @@ namespace Highlighter
             }
             mux.ReleaseMutex();
             if (removeList.Count > 0)
-                highlightsChangedHandler();
+                HighlightsChanged();
         }
 
         public void ReactivateLines(List<int> lineList)
@@ -385,7 +353,7 @@ namespace Highlighter
             _hilightedStrings.Add(hInfoAdd);
             mux.ReleaseMutex();
             if (numLines > 0)
-                highlightsChangedHandler();
+                HighlightsChanged();
             return hInfoAdd;
         }
 
@@ -412,7 +380,7 @@ namespace Highlighter
                     return numLines;
                 }
                 if (q % 100 == 0 && bw != null)
-                    bw.ReportProgress((int)(((float)q / (float)_srcFile.LineCount) * 100.0f), numLines);
+                    bw.ReportProgress((int)(((float)q / _srcFile.LineCount) * 100.0f), numLines);
                 bufis = _srcFile.GetLine(q);
                 string[] tok = LogFile.LogToStringArray(bufis, 0, delim);
                 if (_srcFile.FileType == LogFileType.ApacheLog)
@@ -465,7 +433,7 @@ namespace Highlighter
             mux.ReleaseMutex();
             if (numLines > 0)
             {
-                highlightsChangedHandler();
+                HighlightsChanged();
             }
             return numLines;
         }
@@ -477,9 +445,8 @@ namespace Highlighter
         {
             mux.WaitOne();
             List<HighlightInformation> removeThese = new List<HighlightInformation>();
-            foreach (HighlightInformation hiC in _hilightedStrings)
+            foreach (HighlightInformation hi in _hilightedStrings)
             {
-                HighlightInformation hi = hiC;
                 if (hi.HighlightType != HighlightInformation.HighlightTypeEnum.Remove && hi.HighlightType != HighlightInformation.HighlightTypeEnum.Only)
                 {
                     // cleat all of the line stuff
@@ -490,14 +457,13 @@ namespace Highlighter
                     removeThese.Add(hi);
                 }
             }
-            foreach (HighlightInformation hiqC in removeThese)
+            foreach (HighlightInformation hiq in removeThese)
             {
-                HighlightInformation hiq = hiqC;
                 _hilightedStrings.Remove(hiq);
             }
             mux.ReleaseMutex();
             if (removeThese.Count > 0)
-                highlightsChangedHandler();
+                HighlightsChanged();
         }
 
         /// <summary>
@@ -521,7 +487,7 @@ namespace Highlighter
             }
             mux.ReleaseMutex();
             if (removeThese.Count > 0)
-                highlightsChangedHandler();
+                HighlightsChanged();
         }
         #region Highlight List Accessors
 
@@ -606,7 +572,7 @@ namespace Highlighter
                         ReactivateLines(h.LinesWithHits);
                     }
                     mux.ReleaseMutex();
-                    highlightsChangedHandler();
+                    HighlightsChanged();
                     return true;
                 }
             }
@@ -644,9 +610,8 @@ namespace Highlighter
         /// <returns>T if the delimiter is found, F if not</returns>
         public bool ContainsString(string delimiter)
         {
-            for (int qC = 0; qC < _srcFile.LineCount; qC++)
+            for (int q = 0; q < _srcFile.LineCount; q++)
             {
-                int q = qC;
                 if (_srcFile.GetLine(q).IndexOf(delimiter) >= 0)
                     return true;
             }
