@@ -4,7 +4,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Security.Cryptography;
-using System.Text.RegularExpressions;
 
 namespace Highlighter
 {
@@ -52,7 +51,7 @@ namespace Highlighter
 
                 while ((text = source.ReadLine()) != null) 
                 {
-                    lines.Add(new LogFileLine(++_lineCount, Regex.Replace(text, @"", "")));
+                    lines.Add(new LogFileLine(++_lineCount, text));
                     tempChars = lines[_lineCount - 1].CharCount;
                     _charCount += tempChars;
                     if (tempChars > _longestLine.CharCount)

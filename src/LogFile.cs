@@ -122,8 +122,8 @@ namespace Highlighter
 
                     while (!stopThread && cumOffset < _fs.Length)
                     {
-                        charCountInt = _buf.Read(buffer, 0, 4096);
-                        if (charCountInt < 4096)
+                        charCountInt = _buf.Read(buffer, 0, buffer.Length);
+                        if (charCountInt < buffer.Length)
                         {
                             reachedEnd = true;
                         }
@@ -236,11 +236,11 @@ namespace Highlighter
                             if (buffer[Math.Max(0, charCountInt - 1)] == 13)
                                 lastWasNewline = true;
                             lineSofarOnCrossBoundary.Append(text);
-                            lineStart = 0; ;
+                            lineStart = 0;
                         }
                         if (bw != null && dotIndex++ % 100 == 0)
                         {
-                            int progress = (int)((float)cumOffset / (float)fi.Length * 10000.0f);
+                            int progress = (int)((float)cumOffset / fi.Length * 10000.0f);
                             bw.ReportProgress(0, progress);
                             if (bw.CancellationPending)
                             {
@@ -543,7 +543,7 @@ namespace Highlighter
                     if (splitLine.Length < _dateField || splitLine.Length < _timeField)
                         continue;
 
-                    if (splitLine.Length >= (int)Math.Max(_dateField, _timeField) + 1)
+                    if (splitLine.Length >= Math.Max(_dateField, _timeField) + 1)
                     {
                         if (_dateField == _timeField)
                         {
@@ -586,14 +586,6 @@ namespace Highlighter
         public static int GetMinutesDiff(DateTime oldest, DateTime newest)
         {
             long diffMinutes = DateTime2Minutes(newest) - DateTime2Minutes(oldest);
-            try
-            {
-                int t0 = Convert.ToInt32(diffMinutes);
-            }
-            catch (Exception exc)
-            {
-                string str = exc.Message;
-            }
             return Convert.ToInt32(diffMinutes);
         }
 
@@ -604,7 +596,7 @@ namespace Highlighter
         /// <returns>Minutes.</returns>
         public static long DateTime2Minutes(DateTime dt)
         {
-            return dt.Ticks / 600000000;
+            return dt.Ticks / TimeSpan.TicksPerMinute;
         }
         #endregion
 
