@@ -21,7 +21,7 @@ namespace Highlighter
         private HighlightDisplay display;
         private EventsOverTimeHistogram histogramForm;
         private MIRDocumentForm md;
-        private bool OPENING_NEW_FILE = true;
+        private bool _openingNewFile = true;
 
         static readonly int INDEX_NOT_FOUND = -1;
 
@@ -115,7 +115,6 @@ namespace Highlighter
         {
             statusLabelBottomLeft.Text = srcFile.LineCount + " lines, longest is number " + srcFile.LongestLine.LineNumber + ".";
             statusLabelBottomRight.Text = display.DisplayedLines + " displayed (" + display.HiddenLines + " hidden).";
-            int l = srcFile.LineCount;
             lineHilightOverview1.Count = srcFile.LineCount;
             lineHilightOverview1.Lines = new Sollenex.HilightGroup();
             lineHilightOverview1.MaximumLineLength = srcFile.LongestLine.CharCount;
@@ -425,7 +424,6 @@ namespace Highlighter
             if (!srcFile.Delimiter.Equals(delim))
             {
                 //Destroy all field highlights
-                List<string> string2Remove = new List<string>();
                 bool updated = false;
                 foreach (HighlightInformation hinfo in display.HighlightedStrings.ToArray())
                 {
@@ -571,7 +569,6 @@ namespace Highlighter
 
                 int startLine = getLineFromMouse(mouseMinY);
                 int endLine = getLineFromMouse(mouseMaxY);
-                int sizeInLines = endLine - startLine;
                 zoomLHO(startLine, endLine);
             }
             nextBox1.Focus();
@@ -588,7 +585,7 @@ namespace Highlighter
 
         private int getLineFromMouse(int clickY)
         {
-            int lineNumber = (int)(lineHilightOverview1.Count * ((float)clickY / (float)lineHilightOverview1.Height));
+            int lineNumber = (int)(lineHilightOverview1.Count * ((float)clickY / lineHilightOverview1.Height));
 
             lineNumber = (int)Math.Floor(lineNumber * lineHilightOverview1.Viewport.Ratio) + lineHilightOverview1.Viewport.Start;
             return lineNumber;
@@ -822,10 +819,10 @@ namespace Highlighter
 
         private void loadFile(StreamReader sourceStream)
         {
-            OPENING_NEW_FILE = true;
+            _openingNewFile = true;
             if (sourceStream.Peek() < 0)
             {
-                OPENING_NEW_FILE = false;
+                _openingNewFile = false;
                 return;
             }
             FileLoadingForm flf = new FileLoadingForm(sourceStream);
@@ -845,13 +842,13 @@ namespace Highlighter
             srcFile.EventDateTimeFieldsParsed += srcFile_EventDateTimeFieldsParsed;
             prepDisplay();
             nextBox1.ForceUpdate();
-            OPENING_NEW_FILE = false;
+            _openingNewFile = false;
         }
 
         private void loadFile(string sourceFilename)
         {
             OpeningOrExiting();
-            OPENING_NEW_FILE = true;
+            _openingNewFile = true;
             if (sourceFilename != null && sourceFilename.Length > 0)
             {
                 lineHilightOverview1.CancelWork();
@@ -873,12 +870,12 @@ namespace Highlighter
                     return;
                 }
             }
-            OPENING_NEW_FILE = false;
+            _openingNewFile = false;
         }
 
         private void textBox1_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 13)
+            if (e.KeyCode == Keys.Return)
             {
                 performHighlightWithColor(textBox1.Text, colorDialog1.Color);
                 textBox1.Select(textBox1.Text.Length, 0);
@@ -1021,47 +1018,43 @@ namespace Highlighter
                 }
             }
 
-            int total = Highlighter.StateFileManager.Updates.Count;
-            int current = 0;
-            foreach (StateActionItem sai in Highlighter.StateFileManager.Updates)
+            foreach (StateActionItem sai in StateFileManager.Updates)
             {
-                current++;
-
                 _cumulativeHighlights = true;
 
-                if (sai.Type.Equals("autosave"))
+                if (sai.Type.Equals(StateFileManager.KEY_AUTO_SAVE_STATE))
                 {
                     setSessionDefaultToolStripMenuItem.Checked = _autoSaveState = (bool)sai.Details;
 
                 }
-                else if (sai.Type.Equals("cumulative"))
+                else if (sai.Type.Equals(StateFileManager.KEY_CUMULATIVE_HIGHLIGHTS))
                 {
                     chkCumulative.Checked = _cumulativeHighlights = (bool)sai.Details;
                 }
-                else if (sai.Type.Equals("dateField"))
+                else if (sai.Type.Equals(StateFileManager.KEY_DATE_FIELD))
                 {
                     srcFile.DateField = (int)sai.Details;
                 }
-                else if (sai.Type.Equals("timeField"))
+                else if (sai.Type.Equals(StateFileManager.KEY_TIME_FIELD))
                 {
                     srcFile.TimeField = (int)sai.Details;
                 }
-                else if (sai.Type.Equals("delimiter"))
+                else if (sai.Type.Equals(StateFileManager.KEY_DELIMITER))
                 {
                     srcFile.Delimiter = (string)sai.Details;
                 }
-                else if (sai.Type.Equals("fileType"))
+                else if (sai.Type.Equals(StateFileManager.KEY_FILE_TYPE))
                 {
                     srcFile.FileType = (LogFileType)sai.Details;
                 }
-                else if (sai.Type.Equals("hilightString"))
+                else if (sai.Type.Equals(StateFileManager.KEY_HIGHLIGHT))
                 {
                     HighlightInformation hInfo = (HighlightInformation)sai.Details;
 
                     display.HighlightSelected(hInfo);
                     UpdateHistoHilightTimes(hInfo.Term);
                 }
-                else if (sai.Type.Equals("removeString"))
+                else if (sai.Type.Equals(StateFileManager.KEY_REMOVE))
                 {
                     removeFromView((HighlightInformation)sai.Details);
                 }
@@ -1321,7 +1314,7 @@ namespace Highlighter
         {
             HotkeyConfigurationForm hcForm = new HotkeyConfigurationForm();
             hcForm.StartPosition = FormStartPosition.CenterParent;
-            DialogResult dr = hcForm.ShowDialog();
+            hcForm.ShowDialog();
         }
 
         private void helpContentsToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1362,13 +1355,13 @@ namespace Highlighter
                 {
                     continue;
                 }
-                if (hinfo.Hg.Map.ContainsKey((long)display.Map.GetFileLine(lineNumber)))
+                if (hinfo.Hg.Map.ContainsKey(display.Map.GetFileLine(lineNumber)))
                 {
                     if (lf == null)
                     {
                         lf = new LineFormatting();
                     }
-                    foreach (HilightInfo in2 in hinfo.Hg.Map[(long)display.Map.GetFileLine(lineNumber)])
+                    foreach (HilightInfo in2 in hinfo.Hg.Map[display.Map.GetFileLine(lineNumber)])
                     {
                         //Field flag 
                         if (hinfo.HighlightType == HighlightInformation.HighlightTypeEnum.Field)
@@ -1384,14 +1377,7 @@ namespace Highlighter
             }
             display.HighlightsMutex.ReleaseMutex();
 
-            if (lf == null)
-            {
-                return null;
-            }
-            else
-            {
-                return lf;
-            }
+            return lf;
         }
 
         //recordNumberNeeded is what the nextbox object asks for if it doesn't
@@ -1422,7 +1408,7 @@ namespace Highlighter
                 {
                     recCons.Add(new RecordConstraint(CumulativeLength, strArray[i].Length));
                     CumulativeLength += strArray[i].Length;
-                    if ((int)srcFile.FileType == 0 || srcFile.FileType == LogFileType.CSV || srcFile.FileType == LogFileType.TSV)
+                    if (srcFile.FileType == LogFileType.UserDefined || srcFile.FileType == LogFileType.CSV || srcFile.FileType == LogFileType.TSV)
                     {
                         CumulativeLength += srcFile.Delimiter.Length;
                     }
@@ -1733,14 +1719,7 @@ namespace Highlighter
                 }
             }
             display.HighlightsMutex.ReleaseMutex();
-            if (hInfoRet == null)
-            {
-                return null;
-            }
-            else
-            {
-                return hInfoRet;
-            }
+            return hInfoRet;
         }
 
         private void fontToolStripMenuItem_Click(object sender, EventArgs e)
