@@ -44,7 +44,7 @@ namespace Highlighter
         private static List<StateActionItem> updates = new List<StateActionItem>();
 
 
-        // default directory for state files is set to %APPDATA%/Quarizo/Highlighter
+        // default directory for state files is set to %APPDATA%/Mandiant/Highlighter
         private static string _defaultSaveDir = getLocalUserAppDir();
 
         
@@ -138,7 +138,7 @@ namespace Highlighter
                         newHighlights.NumberOfLineHits = 0;
                         newHighlights.SearchType = (HighlightInformation.SearchTypeEnum)Enum.Parse(typeof(HighlightInformation.SearchTypeEnum), vals[2]);
                         newHighlights.HighlightType = (HighlightInformation.HighlightTypeEnum)Enum.Parse(typeof(HighlightInformation.HighlightTypeEnum), vals[3]);
-                        vals[0] = System.Text.RegularExpressions.Regex.Replace(vals[0], @"\\,", @",");
+                        vals[0] = Regex.Replace(vals[0], @"\\,", @",");
                         newHighlights.Term = vals[0];
                         stateFile.HighlightedWords.Add(newHighlights);
                         updates.Add(new StateActionItem(key, newHighlights));
@@ -245,7 +245,7 @@ namespace Highlighter
 
             if(stateFile.MD5.CompareTo("") != 0)
             {
-                builder.AppendLine("MD5:" + stateFile.MD5);
+                builder.AppendLine(KEY_MD5 + ":" + stateFile.MD5);
             }
 
             builder.AppendLine(KEY_CUMULATIVE_HIGHLIGHTS + ":" + stateFile.Cumulative);
@@ -253,7 +253,7 @@ namespace Highlighter
 
             if (stateFile.Delimiter != null && stateFile.Delimiter.Length > 0)
             {
-                builder.AppendLine("fileType:" + stateFile.FileType.ToString());
+                builder.AppendLine(KEY_FILE_TYPE + ":" + stateFile.FileType.ToString());
                 builder.AppendLine(KEY_DELIMITER + ":" + stateFile.Delimiter);
                 if (stateFile.DateField > -1) builder.AppendLine(KEY_DATE_FIELD + ":" + stateFile.DateField);
                 if (stateFile.TimeField > -1) builder.AppendLine(KEY_TIME_FIELD + ":" + stateFile.TimeField);
@@ -289,11 +289,11 @@ namespace Highlighter
 
         /* PRIVATE METHODS */
 
-        // returns the path %APPDATA/Quarizo/Highlighter
+        // returns the path %APPDATA%/Mandiant/Highlighter
         private static String getLocalUserAppDir()
         {
             StringBuilder sb = new StringBuilder();
-            String appLocal = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData).ToString();
+            String appLocal = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             sb.Append(appLocal);
             sb.Append(@"\Mandiant\Highlighter\".Replace('\\', Path.DirectorySeparatorChar));
 
