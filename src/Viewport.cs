@@ -133,7 +133,7 @@ namespace Highlighter
 		/// </summary>
 		public float Ratio {
 			get { 
-				if( _fullsize != 0 ) return (float)_count / (float)_fullsize;
+				if( _fullsize != 0 ) return (float)_count / _fullsize;
 				return 1;
 			}
 		}

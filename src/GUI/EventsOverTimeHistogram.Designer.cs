@@ -81,9 +81,9 @@ namespace Highlighter
         {
             this.lhoHisto.OldestDateTime = this.LogEvents.Find(DateTimeValid);
             this.lhoHisto.NewestDateTime = this.LogEvents.FindLast(DateTimeValid);
-            Boolean test = this.lhoHisto.Draw(this.LogEvents);
+            Boolean drawn = this.lhoHisto.Draw(this.LogEvents);
             this._hInfo = this.lhoHisto.DateTimeList2Hilights(this.HighlightTimes);
-            return test;
+            return drawn;
         }
         private static Boolean DateTimeValid(DateTime dt)
         {
@@ -195,14 +195,12 @@ namespace Highlighter
         private void DrawYValues(Graphics g, Point yS, Point yE, int yDivs, int yDivHeight, double scaleFactor)
         {
             int ySpace = yS.Y - yE.Y;
-            int xOffset = yS.X - yDivHeight / 2;
             for (int i = 1; i <= yDivs; i++)
             {
                 int y = (int)LHOHistogram.rescale(this.lhoHisto, (ySpace / yDivs) * i, this.MyScale);
                 y = (int)(y * scaleFactor);
                 Double value = this.lhoHisto.MaxBinValue / yDivs * i;
                 String yValue = value.ToString();
-                SizeF stringSize = g.MeasureString(yValue, axesFont);
                 g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixelGridFit;
                 g.DrawString(yValue, axesFont, axesBrush, 1f, yS.Y - y);
             }

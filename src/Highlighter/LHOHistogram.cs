@@ -29,7 +29,7 @@ namespace Highlighter
         private Dictionary<int, DateTime> _date2BinMap = new Dictionary<int, DateTime>();
         private List<DateTime> _eventList;
 
-        private long _lTimeScale = 600000000; //one minute
+        private long _lTimeScale = TimeSpan.TicksPerMinute;
         private int _mostEvents;
         private List<HighlightInformation> _hinfo = new List<HighlightInformation>();
 
@@ -83,11 +83,11 @@ namespace Highlighter
                     scale++;
                     if (MyOrientation == Orientation.Vertical)
                     {
-                        ticksize = Width / ((float)Count / (float)scale);
+                        ticksize = Width / ((float)Count / scale);
                     }
                     else
                     {
-                        ticksize = Height / ((float)Count / (float)scale);
+                        ticksize = Height / ((float)Count / scale);
                     }
                 }
             }
@@ -97,9 +97,7 @@ namespace Highlighter
             }
             using (Pen p = new Pen(Color.Crimson, _yAxisThickness))
             {
-                float MaxCount = MaximumLineLength;
                 Point graphZero = new Point(ClientRectangle.Left + Margin.Left, ClientRectangle.Bottom - Margin.Bottom - 5);
-                Font smallDateFont = new Font(FontFamily.GenericSansSerif, 5);
 
                 int vertOffset = 20;
                 int horzOffset = 20;
@@ -113,7 +111,6 @@ namespace Highlighter
                 img.MakeTransparent(Color.White);
                 g.DrawImage(img,4,-4);
                 img.Dispose();
-                smallDateFont.Dispose();
             }
         }
         private void InitializeComponent()
@@ -179,8 +176,8 @@ namespace Highlighter
                 DrawNotInitialized();
                 return false;
             }
-            long xxx = (NewestDateTime.Ticks - OldestDateTime.Ticks) / _lTimeScale;
-            int arrayLen = (int)Math.Ceiling((decimal)(xxx));
+            long spanInBins = (NewestDateTime.Ticks - OldestDateTime.Ticks) / _lTimeScale;
+            int arrayLen = (int)Math.Ceiling((decimal)spanInBins);
 
             if (arrayLen < 0)
             {
@@ -196,21 +193,21 @@ namespace Highlighter
 
             for (int i = 0; i < _eventList.Count; i++)
             {
-                long estBin = -1;
+                int estBin = -1;
                 if (_eventList[i] != DateTime.MinValue)
                 {
-                    estBin = Convert.ToInt32(DateTime2Bin(_eventList[i]));
+                    estBin = DateTime2Bin(_eventList[i]);
                     if (estBin < 0) estBin = 0;
 
-                    if (!_date2BinMap.ContainsKey(Convert.ToInt32(estBin)))
+                    if (!_date2BinMap.ContainsKey(estBin))
                     {
-                        _date2BinMap.Add(Convert.ToInt32(estBin), _eventList[i]);
+                        _date2BinMap.Add(estBin, _eventList[i]);
                     }
 
                     _eventBins[estBin]++;
                     if (maxValue < _eventBins[estBin])
                     {
-                        maxBin = Convert.ToInt32(estBin);
+                        maxBin = estBin;
                         maxValue = _eventBins[estBin];
                     }
 
@@ -237,23 +234,17 @@ namespace Highlighter
             newHg.Map = newHmap;
 
             //rescale highlights
-            HilightMap hmap = new HilightMap();
-            List<HighlightInformation> incomingHInfo = this._hinfo;
-            List<HighlightInformation> newHInfo = new List<HighlightInformation>();
-
-            for (int j = 0; j < incomingHInfo.Count; j++)
+            for (int j = 0; j < _hinfo.Count; j++)
             {
-                hmap = incomingHInfo[j].Hg.Map;
-                List<long> keyList = new List<long>(incomingHInfo[j].Hg.Map.Keys);
+                List<long> keyList = new List<long>(_hinfo[j].Hg.Map.Keys);
                 for (int i = 0; i < keyList.Count; i++)
                 {
-                    for (int k = 0; k < incomingHInfo[j].Hg.Map[keyList[i]].Count; k++)
+                    for (int k = 0; k < _hinfo[j].Hg.Map[keyList[i]].Count; k++)
                     {
-                        incomingHInfo[j].Hg.Map[keyList[i]][k].Length = rescale(this, _eventBins[keyList[i]], _scale);
+                        _hinfo[j].Hg.Map[keyList[i]][k].Length = rescale(this, _eventBins[keyList[i]], _scale);
                     }
                 }
             }
-            this._hinfo = incomingHInfo;
 
             this.MyOrientation = LineHilightOverview.Orientation.Vertical;
             this.Lines = newHg;
@@ -273,7 +264,7 @@ namespace Highlighter
 
         private int getLineFromMouse(int clickX)
         {
-            int hoveredLine = (int)(Count * ((float)clickX / (float)Width));
+            int hoveredLine = (int)(Count * ((float)clickX / Width));
             hoveredLine += this.ClientRectangle.Left;
             return hoveredLine;
         }

@@ -336,16 +336,16 @@ namespace Sollenex
 			float h = 0;
 			try {
 				if (MyOrientation == Orientation.Vertical) {
-					h = (float)ClientRectangle.Right / (float)Viewport.Count;
+					h = (float)ClientRectangle.Right / Viewport.Count;
 				} else {
-					h = (float)ClientRectangle.Bottom / (float)Viewport.Count;
+					h = (float)ClientRectangle.Bottom / Viewport.Count;
 				}
 				while (h < minimumThickness) {
 					jump++;
 					if (MyOrientation == Orientation.Vertical) {
-						h = ClientRectangle.Right / ((float)Viewport.Count / (float)jump);
+						h = ClientRectangle.Right / ((float)Viewport.Count / jump);
 					} else {
-						h = ClientRectangle.Bottom / ((float)Viewport.Count / (float)jump);
+						h = ClientRectangle.Bottom / ((float)Viewport.Count / jump);
 					}
 				}
 			} catch (DivideByZeroException) {
@@ -369,9 +369,9 @@ namespace Sollenex
 			}
 			
 			if (MyOrientation == Orientation.Vertical) {
-				j2 = (int)Viewport.Count / (int)ClientRectangle.Right;
+				j2 = Viewport.Count / ClientRectangle.Right;
 			} else {
-				j2 = (int)Viewport.Count / (int)ClientRectangle.Bottom;
+				j2 = Viewport.Count / ClientRectangle.Bottom;
 			}
 			if (j2 == 0) {
 				j2 = 1;
@@ -408,10 +408,10 @@ namespace Sollenex
 							}
 						}
 						
-						if ((c % (int)j2 == 0) || (c == Viewport.Count)) {
-							float x = (float)((double)min / (double)maximumLineLength * (double)maxWidth);
-							float width = (float)((double)max / (double)maximumLineLength * (double)maxWidth);
-							float height = (float)(((float)(h * c / jump)) + (h * 0.5F));
+						if ((c % j2 == 0) || (c == Viewport.Count)) {
+							float x = (float)(min / maximumLineLength * maxWidth);
+							float width = (float)(max / maximumLineLength * maxWidth);
+							float height = h * c / jump + h * 0.5F;
 							if (PreferLines) {
 								if( linehit ) {
 									using (Pen hitPen = new Pen(Color.FromArgb(thisAlpha, Color.Red), thickness))
@@ -452,15 +452,15 @@ namespace Sollenex
 							foreach( long lineNumber in fhg.Hg.Map.Keys ) {
 								if( lineNumber < Viewport.Start || lineNumber > Viewport.Start + Viewport.Count ) continue;
 								
-								float height = (float)(((float)(h * lineNumber / jump)) + (h * 0.5F));
+								float height = h * lineNumber / jump + h * 0.5F;
 								float vadjust = Viewport.Start * h / jump;
 								
 								foreach( HilightInfo threadHitInfo in fhg.Hg.Map[lineNumber] ) {
 									if( threadHitInfo == null ) continue;
 									//change the pen color so we can be different colors per thread
 									lineHilightTextExtent.Color = threadHitInfo.Color;
-									float width = (float)((double)threadHitInfo.Length / (double)maximumLineLength * (double)maxWidth);
-									float x = (float)((float)threadHitInfo.Start / (float)maximumLineLength * (double)maxWidth);
+									float width = (float)(threadHitInfo.Length / maximumLineLength * maxWidth);
+									float x = (float)((float)threadHitInfo.Start / maximumLineLength * (double)maxWidth);
 									g.DrawLine(lineHilightTextExtent, x, height - vadjust, width + x, height - vadjust);
 								}
 							}

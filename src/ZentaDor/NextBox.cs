@@ -516,9 +516,6 @@ namespace ZentaDor
             int xOffset = 0;
 
             Rectangle Rec = new Rectangle(0, row * TextFontHeight, textPanel.Width + (textFontMSize * 5), TextFontHeight + 3);
-            System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(
-                Rec, textColor, textColor, 0f);
-            brush.Dispose();
 
             StringDraw(visibleText, offscreenG, Rec.X + xOffset, Rec.Y);
 
@@ -596,8 +593,6 @@ namespace ZentaDor
                     {
                         int indent = Math.Max(0, start - hScrollBar.Value);
                         int length = Math.Min(finish - start, finish - hScrollBar.Value);
-                        Region r = getSubstringRegion(visibleText, 0, visibleText.Length);
-                        RectangleF b = r.GetBounds(g);
                         DrawHighlightRectangle(Math.Max(-1, indent * textFontMSize - 1),
                             TextFontHeight * row + 1, length * textFontMSize, TextFontHeight, h.Color);
                     }
@@ -910,10 +905,6 @@ namespace ZentaDor
             if (getTextCoordinatesFromLocation(location, out tempRow, out tempOffset))
             {
                 tempOffset++;
-                int bottommost = Selection.FirstLine;
-                int bottommostOffset = Selection.FirstOffset;
-                int topmost = Selection.LastLine;
-                int topmostOffset = Selection.LastOffset;
                 Selection.EndingLine = tempRow + currentStartingLine;
                 if (Selection.EndingLine >= LineCount)
                 {
@@ -1163,7 +1154,6 @@ namespace ZentaDor
 			{
                 int lineRow = row + currentStartingLine;
                 if (lineRow >= LineCount) return;
-                string temp = rowTextCache[row];
                 int beginning;
                 int length;
                 if (findCurrentItem(lineRow, offset, out beginning, out length))
