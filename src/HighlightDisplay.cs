@@ -209,7 +209,7 @@ namespace Highlighter
         }
 
         /// <summary>
-        /// Highlight all strings that do NOT contain the given string to exclude.
+        /// Hides all lines that contain the given string to exclude.
         /// </summary>
         /// <param name="stringToExclude">The string to use as an exclusion</param>
         /// <param name="searchType">The search type for the exclusion</param>
@@ -320,12 +320,12 @@ namespace Highlighter
         }
 
         /// <summary>
-        /// Highlight all strings that contain the given string to exclude.
+        /// Highlight all strings that contain the given string to include.
         /// </summary>
-        /// <param name="stringToExclude">The string to use as an exclusion</param>
-        /// <param name="searchType">The search type for the exclusion</param>
+        /// <param name="stringToInclude">The string to use as an inclusion</param>
+        /// <param name="searchType">The search type for the inclusion</param>
         /// <param name="colorToUse">The color to use for teh highlight.  Really begs the question as to offer this or not.</param>
-        public HighlightInformation HighlightInclude(string stringToExclude, HighlightInformation.SearchTypeEnum searchType, HighlightInformation.HighlightTypeEnum highlightType, Color colorToUse)
+        public HighlightInformation HighlightInclude(string stringToInclude, HighlightInformation.SearchTypeEnum searchType, HighlightInformation.HighlightTypeEnum highlightType, Color colorToUse)
         {
             mux.WaitOne();
             string bufis;
@@ -339,12 +339,12 @@ namespace Highlighter
                     _hilightedStrings.Remove(hInfo);
                 }
             }
-            HighlightInformation hInfoAdd = new HighlightInformation(stringToExclude, colorToUse, searchType, highlightType);
+            HighlightInformation hInfoAdd = new HighlightInformation(stringToInclude, colorToUse, searchType, highlightType);
 
             for (int q = 0; q < _map.GetNumberOfLines(); q++)
             {
                 bufis = _srcFile.GetLine(_map.GetFileLine(q));
-                if (bufis.IndexOf(stringToExclude) >= 0)
+                if (bufis.IndexOf(stringToInclude) >= 0)
                 {
                     hInfoAdd.Hg.Map.Add(_srcFile.Lines[_map.GetFileLine(q)].LineNumber, new HilightInfo(0, bufis.Length));
                     numLines++;

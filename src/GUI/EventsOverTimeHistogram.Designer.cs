@@ -172,12 +172,12 @@ namespace Highlighter
         private void DrawXValues(Graphics g, Point xS, Point xE, int xDivs, float xDivHeight)
         {
             Double timeSpan = this.lhoHisto.NewestDateTime.Subtract(this.lhoHisto.OldestDateTime).TotalMinutes;
-            int xSpace2 = xE.X - xS.X;
-            Double i2 = timeSpan / xDivs;
+            int xSpace = xE.X - xS.X;
+            Double minutesPerDivision = timeSpan / xDivs;
             for (int i = 1; i <= xDivs; i++)
             {
-                float x = (xSpace2 / xDivs) * i + xS.X;
-                DateTime time = this.lhoHisto.OldestDateTime.AddMinutes(i2 * i);
+                float x = (xSpace / xDivs) * i + xS.X;
+                DateTime time = this.lhoHisto.OldestDateTime.AddMinutes(minutesPerDivision * i);
                 String tString = "";
                 if (timeSpan <= 1440)
                 {//less than a day, short time only 

@@ -320,7 +320,7 @@ namespace Sollenex
 		protected virtual void DrawOverview(Graphics g, int maxWidth)
 		{
 			int jump = 1;
-			int j2 = 0;
+			int linesPerStroke = 0;
 			
 			double max = 0;
 			double min = 0;
@@ -369,12 +369,12 @@ namespace Sollenex
 			}
 			
 			if (MyOrientation == Orientation.Vertical) {
-				j2 = Viewport.Count / ClientRectangle.Right;
+				linesPerStroke = Viewport.Count / ClientRectangle.Right;
 			} else {
-				j2 = Viewport.Count / ClientRectangle.Bottom;
+				linesPerStroke = Viewport.Count / ClientRectangle.Bottom;
 			}
-			if (j2 == 0) {
-				j2 = 1;
+			if (linesPerStroke == 0) {
+				linesPerStroke = 1;
 				g.SmoothingMode = SmoothingMode.AntiAlias;
 			} else {
 				g.SmoothingMode = SmoothingMode.None;
@@ -408,7 +408,7 @@ namespace Sollenex
 							}
 						}
 						
-						if ((c % j2 == 0) || (c == Viewport.Count)) {
+						if ((c % linesPerStroke == 0) || (c == Viewport.Count)) {
 							float x = (float)(min / maximumLineLength * maxWidth);
 							float width = (float)(max / maximumLineLength * maxWidth);
 							float height = h * c / jump + h * 0.5F;
