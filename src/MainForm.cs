@@ -969,7 +969,6 @@ namespace Highlighter
             display.HighlightsMutex.WaitOne();
             foreach (HighlightInformation hinfo in display.HighlightedStrings)
             {
-                hinfo.Term.Replace(",", "\\,");
                 hsf.HighlightedWords.Add(hinfo);
             }
             display.HighlightsMutex.ReleaseMutex();
@@ -1361,16 +1360,16 @@ namespace Highlighter
                     {
                         lf = new LineFormatting();
                     }
-                    foreach (HilightInfo in2 in hinfo.Hg.Map[display.Map.GetFileLine(lineNumber)])
+                    foreach (HilightInfo hilightInfo in hinfo.Hg.Map[display.Map.GetFileLine(lineNumber)])
                     {
                         //Field flag 
                         if (hinfo.HighlightType == HighlightInformation.HighlightTypeEnum.Field)
                         {
-                            lf.AddHighlight(hinfo.Color, in2.Start, (int)in2.Length, true);
+                            lf.AddHighlight(hinfo.Color, hilightInfo.Start, (int)hilightInfo.Length, true);
                         }
                         else
                         {
-                            lf.AddHighlight(hinfo.Color, in2.Start, (int)in2.Length);
+                            lf.AddHighlight(hinfo.Color, hilightInfo.Start, (int)hilightInfo.Length);
                         }
                     }
                 }

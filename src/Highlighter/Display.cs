@@ -172,9 +172,6 @@ namespace Highlighter
             string[] fields = null; //an array representing the line
             string l = line.Text;
 
-            string ltrim = l;
-            ltrim.TrimStart(new char[] { ' ', '\t' }); //trim leading space's
-
             fields = LogFile.LogToStringArray(l, selectionStart, fieldDelim);
             if (fields == null) return 0;
 
