@@ -110,9 +110,10 @@ namespace Highlighter
                 {
                     ro = RegexOptions.IgnoreCase | RegexOptions.Compiled;
                 }
+                Regex pattern;
                 try
                 {
-                    new Regex(stringToHighlight);
+                    pattern = new Regex(stringToHighlight, ro);
                 }
                 catch (ArgumentException)
                 {
@@ -131,7 +132,7 @@ namespace Highlighter
                         bw.ReportProgress((int)(((float)q / _srcFile.LineCount) * 100.0f), sidx);
                     }
                     string bufis = _srcFile.GetLine(q);
-                    foreach (Match m in Regex.Matches(bufis, stringToHighlight, ro))
+                    foreach (Match m in pattern.Matches(bufis))
                     {
                         hInfo.NumberOfWordHits++;
                         hInfo.Hg.Map.Add(q, new HilightInfo(m.Index, m.Length));
