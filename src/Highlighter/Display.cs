@@ -232,7 +232,6 @@ namespace Highlighter
                         {
                             sWriter.WriteLine(_srcFile.GetLine(_map.GetFileLine(i)));
                         }
-                        sWriter.Close();
                     }
                     MessageBox.Show(numLines + " lines saved", "Complete");
                     return true;
