@@ -561,21 +561,7 @@ namespace ZentaDor
 
                 if (length > 0)
                 {
-                    Region r = getSubstringRegion(visibleText, startOffset, length);
-                    RectangleF b = r.GetBounds(offscreenG);
-                    b.X = textFontMSize * startOffset;
-                    b.Width = length * textFontMSize;
-
-                    b.Y = TextFontHeight * row;
-                    b.Height = TextFontHeight;
-
-                    if (b.Width > textPanel.Width)
-                        b.Width = textPanel.Width;
-
-                    b.Width = textPanel.Width + (textFontMSize * 50);
-                    b.Height += 3;
-                
-                    StringDraw(subString(visibleText, startOffset, length), offscreenG, (int) b.X, (int) b.Y, true);
+                    StringDraw(subString(visibleText, startOffset, length), offscreenG, textFontMSize * startOffset, TextFontHeight * row, true);
                 }
 			}
 
